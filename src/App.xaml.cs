@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace eKasaPrhl
+{
+    public partial class App : Application
+    {
+    }
+}

@@ -1,0 +1,360 @@
+using System;
+using System.IO;
+using System.Data;
+using System.Windows;
+using System.Windows.Input;
+using System.Collections.Generic;
+
+namespace eKasaPrhl
+{
+    public partial class DennaUz : Window
+    {
+        public DennaUz()
+        {
+            InitializeComponent();
+        }
+
+        private void Window_Loaded(object sender, RoutedEventArgs e)
+        {
+            D1.SelectedDate = DateTime.Today;
+            D2.SelectedDate = DateTime.Today;
+            Functions.InitAccgSQL();
+            NDD.Content = " ";
+            // Separate-account fields stay visible only when gOsobUcty is "A".
+            if (Functions.gOsobUcty != "A")
+            {
+                LOSUC.IsEnabled = false;
+                LOSUC.Visibility = Visibility.Hidden;
+                POSUC.IsEnabled = false;
+                POSUC.Visibility = Visibility.Hidden;
+            }
+        }
+
+        private string GetWhere()
+        {
+            string re = "";
+            // Whole days between the pickers choose the filter: 0 for a single business day, 1 for
+            // two days, anything else (including a negative span) takes the last branch.
+            double pd = (D2.SelectedDate.Value - D1.SelectedDate.Value).TotalDays;
+            string dp1 = Functions.DTOCW(D1.SelectedDate.Value);
+            string ddo = Functions.DTOCW(D2.SelectedDate.Value);
+            DateTime d2 = DateTime.Today;
+            string d2c = "";
+            // Only the table for D1's year is read, so a range across a new year leaves out the
+            // later year's rows.
+            string ros = D1.SelectedDate.Value.Year.ToString().Trim();
+
+            // The day after D2 holds the tail of the last business day. For D1 = D2 = the 10th,
+            // rows from the 10th after 06:00 and from the 11th before 06:00 are read.
+            d2 = D2.SelectedDate.Value.AddDays(1);
+            d2c = Functions.DTOCW(d2);
+            // CASUCT is compared as text, so this is only correct for zero-padded times such as
+            // "05:30:00".
+            if (pd == 0.0)
+            {
+                // SPOLU is the line total (quantity times price). ZLAVA is the per-unit difference
+                // from the list price, not multiplied by quantity. PPREDAJ 2.50, PREDAJ 2.00, MNOZ
+                // 3 gives SPOLU 6.00 and ZLAVA 0.50.
+                re = "SELECT DATUCT,CASUCT,TOSK,KOD,NAZOV,PREDAJ,MNOZ,PPREDAJ,MNOZ*PREDAJ AS SPOLU, PPREDAJ - PREDAJ AS ZLAVA, OSUCET,SPUHR FROM ZOPR" + ros + " WHERE ( DATUCT=DateValue('" + dp1 + "') AND CASUCT>'06:00:00' )   OR ( DATUCT=DateValue('" + d2c + "') AND CASUCT<'06:00:00') ";
+            }
+            else if (pd == 1.0)
+            {
+                // For a two-day span, D2 is taken whole, as it lies between the start and the
+                // next-day tail.
+                re = "SELECT DATUCT,CASUCT,TOSK,KOD,NAZOV,PREDAJ,MNOZ,PPREDAJ,MNOZ*PREDAJ AS SPOLU, PPREDAJ - PREDAJ AS ZLAVA, OSUCET,SPUHR FROM ZOPR" + ros + " WHERE ( DATUCT=DateValue('" + dp1 + "') AND CASUCT>'06:00:00' )   OR ( DATUCT=DateValue('" + d2c + "') AND CASUCT<'06:00:00')  OR ( DATUCT=DateValue('" + ddo + "') ) ";
+            }
+            else
+            {
+                // Whole days strictly after D1 and before D2+1, so D1+1 through D2, plus the two
+                // partial edges.
+                re = "SELECT DATUCT,CASUCT,TOSK,KOD,NAZOV,PREDAJ,MNOZ,PPREDAJ,MNOZ*PREDAJ AS SPOLU, PPREDAJ - PREDAJ AS ZLAVA, OSUCET,SPUHR FROM ZOPR" + ros + " WHERE ( DATUCT=DateValue('" + dp1 + "') AND CASUCT>'06:00:00' )  OR ( DATUCT=DateValue('" + d2c + "') AND CASUCT<'06:00:00')  OR ( DATUCT>DateValue('" + dp1 + "') AND DATUCT<DateValue('" + d2c + "') ) ";
+            }
+            return re;
+        }
+
+        private void PBOK_Click(object sender, RoutedEventArgs e)
+        {
+            DataTable Tb;
+            string qwe = GetWhere();
+            decimal vstor = 0;
+            List<Denprhl> Zoz;
+            decimal suma = 0;
+            decimal sum_hot = 0;
+            decimal sum_kre = 0;
+            decimal sum_inc = 0;
+            decimal sum_zla = 0;
+            decimal zl_pol = 0;
+            string suhr;
+            string REpolo = "";
+            string lin = "-------------------------------------";
+            string rok;
+
+            rok = D1.SelectedDate.Value.Year.ToString().Trim();
+
+            // Both yearly tables must exist, because SumUCty reads UCTY and the item loop reads
+            // ZOPR.
+            if ((!Functions.gSQL.IsTable("UCTY" + rok)) || (!Functions.gSQL.IsTable("ZOPR" + rok)))
+            {
+                MessageBox.Show("Nedostupne udaje.");
+                return;
+            }
+            Zoz = new List<Denprhl>();
+            // The group setup is optional; without it, no group lines follow the item totals.
+            if (Functions.gSQL.IsTable("PRHLSETUP"))
+            {
+                Tb = Functions.gSQL.MSD("SELECT * FROM PRHLSETUP");
+                if (Tb.Rows.Count > 0)
+                {
+                    foreach (DataRow pp in Tb.Rows)
+                    {
+                        Zoz.Add(new Denprhl(pp["NAZOV"].ToString().Trim(), pp["TLTOSK"].ToString().Trim(), ""));
+                    }
+                }
+            }
+            Tb = Functions.gSQL.MSD(qwe + " ORDER BY TOSK,KOD");
+            if (Tb.Rows.Count == 0)
+            {
+                MessageBox.Show("Zadane obdobie neobsahuje udaje.");
+                return;
+            }
+            REpolo = "OD: " + Functions.DTOCW(D1.SelectedDate.Value) + "  (od 06:00 ) " + Environment.NewLine + "DO: " + Functions.DTOCW(D2.SelectedDate.Value) + "  (do 05:59 dalsi den)" + Environment.NewLine + lin + Environment.NewLine;
+            // The account totals are computed before the loop, so the "*" toggle state at the
+            // moment OK is pressed decides them.
+            REpolo += SumUCty() + lin + Environment.NewLine;
+            PB1.Maximum = Tb.Rows.Count;
+            PB1.Value = 0;
+            POP.Content = "";
+            foreach (DataRow row in Tb.Rows)
+            {
+                suma += Convert.ToDecimal(row["SPOLU"]);
+                suhr = row["SPUHR"].ToString().Trim();
+                // Payment codes other than H, K and X count only toward CELKOM.
+                switch (suhr)
+                {
+                    case "H":
+                        sum_hot += Convert.ToDecimal(row["SPOLU"]);
+                        break;
+                    case "K":
+                        sum_kre += Convert.ToDecimal(row["SPOLU"]);
+                        break;
+                    case "X":
+                        sum_inc += Convert.ToDecimal(row["SPOLU"]);
+                        break;
+                }
+                // A NULL or non-numeric discount counts as zero instead of stopping the whole
+                // summary.
+                try { zl_pol = Convert.ToDecimal(row["ZLAVA"]); } catch { zl_pol = 0; }
+                sum_zla += zl_pol;
+                // Voided lines have a negative quantity, so vstor comes out negative. Those lines
+                // are also already inside suma and their payment type total.
+                if (Convert.ToDecimal((row["MNOZ"])) < 0)
+                {
+                    vstor += Convert.ToDecimal(row["SPOLU"]);
+                }
+                // Groups from PRHLSETUP match by substring of "00," plus their TLTOSK list, and
+                // only at an index above 0. A TOSK of "0" or an empty TOSK is found at index 0 and
+                // is never counted. A TOSK contained in a longer listed code also counts.
+                foreach (Denprhl pry in Zoz)
+                {
+                    string pom = "00," + pry.VTOSK.Trim();
+                    if (pom.IndexOf(row["TOSK"].ToString().Trim()) > 0)
+                    {
+                        pry.SUMA = pry.SUMA + Convert.ToDecimal(row["SPOLU"]);
+                    }
+                }
+                PB1.Value = PB1.Value + 1;
+                // Lets the progress bar repaint while the rows are summed on the UI thread.
+                Functions.DoEvents();
+            }
+            REpolo = REpolo + "Suma podla poloziek:" + Environment.NewLine + "CELKOM      " + suma.ToString("F2") + Environment.NewLine + "Hotovost    " + sum_hot.ToString("F2") + Environment.NewLine + "Kredit      " + sum_kre.ToString("F2") + Environment.NewLine + "Ine         " + sum_inc.ToString("F2") + Environment.NewLine + "Zlavy       " + sum_zla.ToString("F2") + Environment.NewLine + "Storna      " + vstor.ToString("F2") + Environment.NewLine + lin + Environment.NewLine;
+            foreach (Denprhl pry in Zoz)
+            {
+                REpolo = REpolo + pry.NAZOV.PadRight(10) + "  " + pry.SUMA.ToString("F2") + Environment.NewLine;
+            }
+            RE.Text = REpolo;
+            Functions.DoEvents();
+        }
+
+        private void PBTl_Click(object sender, RoutedEventArgs e)
+        {
+            string pcu;
+            pcu = Functions.oIni.GetString("MAIN", "PUCET", "");
+            // A printer target shorter than four characters counts as not configured.
+            if (pcu.Trim().Length < 4)
+            {
+                MessageBox.Show("Nie je nastavena tlac");
+                return;
+            }
+            // The text is written to a file and then copied byte for byte to the PUCET target. The
+            // trailing blank lines come after the summary text.
+            File.WriteAllText(Functions.gWD + "DENPRHL.TXT", RE.Text.Trim() + Environment.NewLine + Environment.NewLine + Environment.NewLine + Environment.NewLine);
+            File.Copy(Functions.gWD + "DENPRHL.TXT", pcu);
+            // STRIH.TXT is sent only if present, and always after the summary.
+            if (File.Exists(Functions.gWD + "STRIH.TXT"))
+            {
+                File.Copy(Functions.gWD + "STRIH.TXT", pcu);
+            }
+        }
+
+        private string SumUCty()
+        {
+            string zz = "";
+            double pd = (D2.SelectedDate.Value - D1.SelectedDate.Value).TotalDays;
+            string dp1 = Functions.DTOCW(D1.SelectedDate.Value);
+            string ddo = Functions.DTOCW(D2.SelectedDate.Value);
+            DateTime d2 = DateTime.Today;
+            string d2c = "";
+            string ros = D1.SelectedDate.Value.Year.ToString().Trim();
+            string qqv = "";
+            string cc;
+            DataTable pp;
+            decimal Sum1 = 0;
+            decimal Sum2 = 0;
+            decimal Sum3 = 0;
+            decimal Sum4 = 0;
+            d2 = D2.SelectedDate.Value.AddDays(1);
+            d2c = Functions.DTOCW(d2);
+            if (pd == 0.0)
+            {
+                cc = " ( DATUM=DateValue('" + dp1 + "') AND CAS>'06:00:00' )   OR ( DATUM=DateValue('" + d2c + "') AND CAS<'06:00:00') ";
+            }
+            else if (pd == 1.0)
+            {
+                cc = " ( DATUM=DateValue('" + dp1 + "') AND CAS>'06:00:00' )   OR ( DATUM=DateValue('" + d2c + "') AND CAS<'06:00:00')  OR ( DATUM=DateValue('" + ddo + "') ) ";
+            }
+            else
+            {
+                cc = " ( DATUM=DateValue('" + dp1 + "') AND CAS>'06:00:00' )  OR ( DATUM=DateValue('" + d2c + "') AND CAS<'06:00:00')  OR ( DATUM>DateValue('" + dp1 + "') AND DATUM<DateValue('" + d2c + "') ) ";
+            }
+            Sum1 = 0;
+            qqv = "SELECT SUM(SUMA) FROM UCTY" + ros + " WHERE " + cc;
+            pp = Functions.gSQL.MSD(qqv);
+            // SUM over no matching rows returns one NULL row, which prints as an empty string, so
+            // it is shown as 0.
+            if (pp.Rows.Count > 0)
+            {
+                if (pp.Rows[0][0].ToString() != string.Empty)
+                {
+                    Sum1 = Convert.ToDecimal(pp.Rows[0][0]);
+                }
+                else
+                {
+                    Sum1 = 0;
+                }
+            }
+            else
+            {
+                Sum1 = 0;
+            }
+            Sum2 = 0;
+            // With "*" set on the NDD label, the cash line also includes payment type X.
+            if (NDD.Content.ToString().Trim() == "*")
+            {
+                qqv = "SELECT SUM(SUMA) FROM UCTY" + ros + " WHERE  (" + cc + " ) AND ( SPUHR='H' OR SPUHR='X') ";
+            }
+            else
+            {
+                qqv = "SELECT SUM(SUMA) FROM UCTY" + ros + " WHERE  (" + cc + " ) AND SPUHR='H'";
+            }
+            pp = Functions.gSQL.MSD(qqv);
+            if (pp.Rows.Count > 0)
+            {
+                if (pp.Rows[0][0].ToString() != string.Empty)
+                {
+                    Sum2 = Convert.ToDecimal(pp.Rows[0][0]);
+                }
+                else
+                {
+                    Sum2 = 0;
+                }
+            }
+            else
+            {
+                Sum2 = 0;
+            }
+            Sum3 = 0;
+            qqv = "SELECT SUM(SUMA) FROM UCTY" + ros + " WHERE (" + cc + ") AND SPUHR='K'";
+            pp = Functions.gSQL.MSD(qqv);
+            if (pp.Rows.Count > 0)
+            {
+                if (pp.Rows[0][0].ToString() != string.Empty)
+                {
+                    Sum3 = Convert.ToDecimal(pp.Rows[0][0]);
+                }
+                else
+                {
+                    Sum3 = 0;
+                }
+            }
+            else
+            {
+                Sum3 = 0;
+            }
+            Sum4 = 0;
+            qqv = "SELECT SUM(SUMA) FROM UCTY" + ros + " WHERE (" + cc + ")  AND SPUHR='S'";
+            pp = Functions.gSQL.MSD(qqv);
+            if (pp.Rows.Count > 0)
+            {
+                if (pp.Rows[0][0].ToString() != string.Empty)
+                {
+                    Sum4 = Convert.ToDecimal(pp.Rows[0][0]);
+                }
+                else
+                {
+                    Sum4 = 0;
+                }
+            }
+            else
+            {
+                Sum4 = 0;
+            }
+            zz = zz + "Suma podla zoznamu uctov:" + Environment.NewLine + "CELKOM      " + Sum1.ToString("F2") + Environment.NewLine + "Hotovost    " + Sum2.ToString("F2") + Environment.NewLine + "Kredit      " + Sum3.ToString("F2") + Environment.NewLine + "Storna      " + Sum4.ToString("F2") + Environment.NewLine + Environment.NewLine;
+            return zz;
+        }
+
+        private void NDD_MouseDown(object sender, MouseButtonEventArgs e)
+        {
+            // Toggles between " " and "*". The change shows up only after OK is pressed again.
+            if (NDD.Content.ToString().Trim() == "*")
+            {
+                NDD.Content = " ";
+            }
+            else
+            {
+                NDD.Content = "*";
+            }
+            Functions.DoEvents();
+        }
+
+        private void PBTl1_Click(object sender, RoutedEventArgs e)
+        {
+            string cc;
+            string RE = "";
+            string cr = Environment.NewLine;
+            string lin = "-------------------------------------";
+            cc = Functions.oIni.GetString("MAIN", "PUCET", "");
+            if (cc.Trim().Length < 4)
+            {
+                MessageBox.Show("Nie je nastavena tlac");
+                return;
+            }
+            RE = RE + "Denny prehlad" + cr + cr;
+            RE = RE + "Za den:    " + Functions.DTOCW(D1.SelectedDate.Value) + cr + cr;
+            RE = RE + "Vytlaceny: " + Functions.DTOCW(System.DateTime.Today) + "   " + Functions.Time() + cr + lin + cr + cr;
+            // Prints the contents of the U* boxes as they stand, right-aligned to 12 characters.
+            RE = RE + "Celkom   " + UCELKOM.Text.Trim().PadLeft(12) + cr + cr;
+            RE = RE + "Hotovost " + UHOT.Text.Trim().PadLeft(12) + cr + cr;
+            RE = RE + "Kartou   " + UKAR.Text.Trim().PadLeft(12) + cr + cr;
+            RE = RE + "Storna   " + USTO.Text.Trim().PadLeft(12) + cr + cr;
+            RE = RE + lin + cr + cr + cr + cr + cr;
+            File.WriteAllText(Functions.WorkDir() + "DENNAUZ.TXT", RE);
+            // The files go to the target one after another, so this order sets what the printer
+            // receives first.
+            File.Copy(Functions.gWD + "NORMAL.TXT", cc);
+            File.Copy(Functions.gWD + "Latin2.TXT", cc);
+            File.Copy(Functions.gWD + "BOLDON.TXT", cc);
+            File.Copy(Functions.gWD + "DENNAUZ.TXT", cc);
+            File.Copy(Functions.gWD + "STRIH.TXT", cc);
+        }
+    }
+}
