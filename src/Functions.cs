@@ -10,6 +10,7 @@ using System.IO.Compression;
 using System.Windows.Controls;
 
 using System.Windows.Media;
+using eKasaPrhl;
 
 public static class Functions
 {

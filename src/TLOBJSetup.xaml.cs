@@ -87,8 +87,7 @@ namespace eKasaPrhl
             // Deletion happens only when the confirmation dialog returns "Ano".
             if (Functions.TextBoxAN("Tlac...", "Skutocne chcete vymazat "+ Functions.BXSW(B1, "NAZOV").Trim() + " zo zoznamu tlace?") == "Ano")
             {
-                Functions.gSQL.MSQ("DELETE FROM DTSETUP WHERE ID="+SqlId(cVal));
-                Functions.gSQL.MSQ("DROP TABLE OBJPOZ");
+                Functions.gSQL.MSQ("DELETE FROM PRHLSETUP WHERE ID="+SqlId(cVal));
                 NacitajDT();
             }
 
@@ -120,9 +119,9 @@ namespace eKasaPrhl
             // through to the edit branch and uses ID.Text.
             if (cAdd == "A")
             {
-                // For a new entry the key comes from the highest ID in DTSETUP, not from the
-                // PRHLSETUP row that was just inserted above.
-                DataTable oDtZ = Functions.gSQL.MSD("SELECT MAX(ID) FROM DTSETUP");
+                // For a new entry the key comes from the PRHLSETUP row that was just inserted
+                // above, the one with the highest ID.
+                DataTable oDtZ = Functions.gSQL.MSD("SELECT MAX(ID) FROM PRHLSETUP");
                 cKST = oDtZ.Rows[0][0].ToString();
             }
             else

@@ -20,6 +20,7 @@ namespace eKasaPrhl
             // folder, so the start directory decides which settings are used.
             Functions.gWD = System.IO.Directory.GetCurrentDirectory() + "\\";
             Functions.gMDBFullNaz = "";
+            Functions.gRok = System.DateTime.Today.Year.ToString();
 
             Functions.oIni = new GFIniFile(Functions.gWD + "eKasaPRHL.XML");
 
