@@ -188,6 +188,7 @@ namespace eKasaPrhl
                 if (!Functions.gSQL.lConnect)
                 {
                     MessageBox.Show("Pracovna databaza nedostupna. Skuste volbu znovu.");
+                    Functions.InitGSQL();
                     return;
                 }
 
@@ -216,6 +217,7 @@ namespace eKasaPrhl
                 }
 
                 B1.ItemsSource = Functions.gSQL.MSD("SELECT * FROM TMPXLS").DefaultView;
+                Functions.InitGSQL();
 
                 
             }

@@ -195,7 +195,7 @@ namespace eKasaPrhl
 					S1 = "SELECT DATUCT AS DATUM,CASUCT AS CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,STOL,EAN,PPREDAJ,OSUCET,SPUHR FROM " + S5 + S6
 						+ " WHERE ( DATUCT=DateValue('" + S2 + "') AND CASUCT>'06:00:00' )"
 						+ "   OR ( DATUCT=DateValue('" + D3 + "') AND CASUCT<'06:00:00') "
-						+ " OR ( DATUM=DateValue('" + S3 + "') ) ";
+						+ " OR ( DATUCT=DateValue('" + S3 + "') ) ";
 				}
 				else
 				{
@@ -349,7 +349,7 @@ namespace eKasaPrhl
 			ro [ "NAZOV" ] = S3 ;
 			ro [ "MNOZ" ] = D3 ;
 			ro [ "PREDAJ" ] = D2 ;
-			ro [ "SPOLU" ] = D3 * D2 ;
+			ro [ "SPOLU" ] = D5 ;
 			ro [ "ZLAVA" ] = D4 ;
 			ro [ "OSUCTY" ] = D7 ;
 			oU.Rows.Add ( ro ) ;

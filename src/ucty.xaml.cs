@@ -59,7 +59,7 @@ namespace eKasaPrhl
 
         private void B1_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            String S1 = System.DateTime.Today.Year.ToString();
+            String S1 = this.D1.SelectedDate.Value.Year.ToString();
             String S2 = "";
             DataTable O1 ;
             String S3;
