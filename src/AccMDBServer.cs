@@ -33,9 +33,8 @@ namespace eKasaPrhl
 
         private void InitServer()
         {
-			// The provider is chosen by the extension of Functions.gMDBFullNaz, not of cAccDBPath,
-			// so the two paths must agree on .MDB versus .ACCDB.
-			string cExt = System.IO.Path.GetExtension(Functions.gMDBFullNaz).ToUpper();
+			// The provider is chosen by the extension of cAccDBPath, .MDB or .ACCDB.
+			string cExt = System.IO.Path.GetExtension(cAccDBPath).ToUpper();
             string cPro = "";
 
             // When the file is missing, no connection is built and lConnect stays false even if
@@ -58,8 +57,8 @@ namespace eKasaPrhl
                 // query method reopens it on demand.
                 oConn = new OleDbConnection(cPro);
 
-                // Open the database first.
-                oConn.Open();
+                // Open the database first; a file that cannot be opened leaves the state closed.
+                try { oConn.Open(); } catch (Exception) { }
 
                 if (oConn.State != System.Data.ConnectionState.Open)
                 {
@@ -78,8 +77,8 @@ namespace eKasaPrhl
 
 
         /// <summary>
-        /// Always uses the ACE 12.0 provider, so the new file is in the ACCDB format whatever the
-        /// extension of cAccDBPath.
+        /// An .MDB file is made by Jet 4.0 and any other by ACE 12.0, the providers that
+        /// InitServer opens them with.
         /// </summary>
         private void CreateDatabase()
         {
@@ -88,6 +87,8 @@ namespace eKasaPrhl
 
             // Set the connection string.
             string constr = @"Provider=Microsoft.ACE.OLEDB.12.0;" + @"Data Source=" + cAccDBPath + ";";
+            if (System.IO.Path.GetExtension(cAccDBPath).ToUpper() == ".MDB")
+                constr = @"Provider=Microsoft.JET.OLEDB.4.0;" + @"Data Source=" + cAccDBPath + ";";
             // Create the Access DB in the specified location using the Create method.
             cat.Create(constr);
         }
@@ -353,13 +354,14 @@ namespace eKasaPrhl
                 // keyword.
                 if (cElem == "TEXT")
                     cElem = "TEXT_";
-                // Only the first row, when numeric with 0 decimals, can become the COUNTER key.
-                // With lAutoIncrement false, cFElemS keeps its initial empty value and the column
-                // has no type.
+                // Only the first row, when numeric with 0 decimals, can become the COUNTER key;
+                // with lAutoIncrement false it is a plain INT.
                 if (i == 0 && oRow[2].ToString() == "N" && Convert.ToInt16(oRow[4].ToString())==0)
                 {
                     if (lAutoIncrement)
                         cFElemS = "COUNTER PRIMARY KEY";
+                    else
+                        cFElemS = "INT";
                 }
                 else if (oRow[2].ToString() == "C")
                 {

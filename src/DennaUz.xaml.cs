@@ -45,7 +45,7 @@ namespace eKasaPrhl
             string ros = D1.SelectedDate.Value.Year.ToString().Trim();
 
             // The day after D2 holds the tail of the last business day. For D1 = D2 = the 10th,
-            // rows from the 10th after 06:00 and from the 11th before 06:00 are read.
+            // rows from the 10th from 06:00 on and from the 11th before 06:00 are read.
             d2 = D2.SelectedDate.Value.AddDays(1);
             d2c = Functions.DTOCW(d2);
             // CASUCT is compared as text, so this is only correct for zero-padded times such as
@@ -55,25 +55,29 @@ namespace eKasaPrhl
                 // SPOLU is the line total (quantity times price). ZLAVA is the per-unit difference
                 // from the list price, not multiplied by quantity. PPREDAJ 2.50, PREDAJ 2.00, MNOZ
                 // 3 gives SPOLU 6.00 and ZLAVA 0.50.
-                re = "SELECT DATUCT,CASUCT,TOSK,KOD,NAZOV,PREDAJ,MNOZ,PPREDAJ,MNOZ*PREDAJ AS SPOLU, PPREDAJ - PREDAJ AS ZLAVA, OSUCET,SPUHR FROM ZOPR" + ros + " WHERE ( DATUCT=DateValue('" + dp1 + "') AND CASUCT>'06:00:00' )   OR ( DATUCT=DateValue('" + d2c + "') AND CASUCT<'06:00:00') ";
+                re = "SELECT DATUCT,CASUCT,TOSK,KOD,NAZOV,PREDAJ,MNOZ,PPREDAJ,MNOZ*PREDAJ AS SPOLU, PPREDAJ - PREDAJ AS ZLAVA, OSUCET,SPUHR FROM ZOPR" + ros + " WHERE ( DATUCT=DateValue('" + dp1 + "') AND CASUCT>='06:00:00' )   OR ( DATUCT=DateValue('" + d2c + "') AND CASUCT<'06:00:00') ";
             }
             else if (pd == 1.0)
             {
                 // For a two-day span, D2 is taken whole, as it lies between the start and the
                 // next-day tail.
-                re = "SELECT DATUCT,CASUCT,TOSK,KOD,NAZOV,PREDAJ,MNOZ,PPREDAJ,MNOZ*PREDAJ AS SPOLU, PPREDAJ - PREDAJ AS ZLAVA, OSUCET,SPUHR FROM ZOPR" + ros + " WHERE ( DATUCT=DateValue('" + dp1 + "') AND CASUCT>'06:00:00' )   OR ( DATUCT=DateValue('" + d2c + "') AND CASUCT<'06:00:00')  OR ( DATUCT=DateValue('" + ddo + "') ) ";
+                re = "SELECT DATUCT,CASUCT,TOSK,KOD,NAZOV,PREDAJ,MNOZ,PPREDAJ,MNOZ*PREDAJ AS SPOLU, PPREDAJ - PREDAJ AS ZLAVA, OSUCET,SPUHR FROM ZOPR" + ros + " WHERE ( DATUCT=DateValue('" + dp1 + "') AND CASUCT>='06:00:00' )   OR ( DATUCT=DateValue('" + d2c + "') AND CASUCT<'06:00:00')  OR ( DATUCT=DateValue('" + ddo + "') ) ";
             }
             else
             {
                 // Whole days strictly after D1 and before D2+1, so D1+1 through D2, plus the two
                 // partial edges.
-                re = "SELECT DATUCT,CASUCT,TOSK,KOD,NAZOV,PREDAJ,MNOZ,PPREDAJ,MNOZ*PREDAJ AS SPOLU, PPREDAJ - PREDAJ AS ZLAVA, OSUCET,SPUHR FROM ZOPR" + ros + " WHERE ( DATUCT=DateValue('" + dp1 + "') AND CASUCT>'06:00:00' )  OR ( DATUCT=DateValue('" + d2c + "') AND CASUCT<'06:00:00')  OR ( DATUCT>DateValue('" + dp1 + "') AND DATUCT<DateValue('" + d2c + "') ) ";
+                re = "SELECT DATUCT,CASUCT,TOSK,KOD,NAZOV,PREDAJ,MNOZ,PPREDAJ,MNOZ*PREDAJ AS SPOLU, PPREDAJ - PREDAJ AS ZLAVA, OSUCET,SPUHR FROM ZOPR" + ros + " WHERE ( DATUCT=DateValue('" + dp1 + "') AND CASUCT>='06:00:00' )  OR ( DATUCT=DateValue('" + d2c + "') AND CASUCT<'06:00:00')  OR ( DATUCT>DateValue('" + dp1 + "') AND DATUCT<DateValue('" + d2c + "') ) ";
             }
             return re;
         }
 
         private void PBOK_Click(object sender, RoutedEventArgs e)
         {
+            if (D1.SelectedDate == null || D2.SelectedDate == null)
+            {
+                return;
+            }
             DataTable Tb;
             string qwe = GetWhere();
             decimal vstor = 0;
@@ -151,13 +155,11 @@ namespace eKasaPrhl
                 {
                     vstor += Convert.ToDecimal(row["SPOLU"]);
                 }
-                // Groups from PRHLSETUP match by substring of "00," plus their TLTOSK list, and
-                // only at an index above 0. A TOSK of "0" or an empty TOSK is found at index 0 and
-                // is never counted. A TOSK contained in a longer listed code also counts.
+                // Groups from PRHLSETUP count a row whose TOSK is one of the codes of their TLTOSK
+                // list; an empty TOSK is never counted.
                 foreach (Denprhl pry in Zoz)
                 {
-                    string pom = "00," + pry.VTOSK.Trim();
-                    if (pom.IndexOf(row["TOSK"].ToString().Trim()) > 0)
+                    if (Functions.KodVZozname(pry.VTOSK, row["TOSK"].ToString()))
                     {
                         pry.SUMA = pry.SUMA + Convert.ToDecimal(row["SPOLU"]);
                     }
@@ -216,15 +218,15 @@ namespace eKasaPrhl
             d2c = Functions.DTOCW(d2);
             if (pd == 0.0)
             {
-                cc = " ( DATUM=DateValue('" + dp1 + "') AND CAS>'06:00:00' )   OR ( DATUM=DateValue('" + d2c + "') AND CAS<'06:00:00') ";
+                cc = " ( DATUM=DateValue('" + dp1 + "') AND CAS>='06:00:00' )   OR ( DATUM=DateValue('" + d2c + "') AND CAS<'06:00:00') ";
             }
             else if (pd == 1.0)
             {
-                cc = " ( DATUM=DateValue('" + dp1 + "') AND CAS>'06:00:00' )   OR ( DATUM=DateValue('" + d2c + "') AND CAS<'06:00:00')  OR ( DATUM=DateValue('" + ddo + "') ) ";
+                cc = " ( DATUM=DateValue('" + dp1 + "') AND CAS>='06:00:00' )   OR ( DATUM=DateValue('" + d2c + "') AND CAS<'06:00:00')  OR ( DATUM=DateValue('" + ddo + "') ) ";
             }
             else
             {
-                cc = " ( DATUM=DateValue('" + dp1 + "') AND CAS>'06:00:00' )  OR ( DATUM=DateValue('" + d2c + "') AND CAS<'06:00:00')  OR ( DATUM>DateValue('" + dp1 + "') AND DATUM<DateValue('" + d2c + "') ) ";
+                cc = " ( DATUM=DateValue('" + dp1 + "') AND CAS>='06:00:00' )  OR ( DATUM=DateValue('" + d2c + "') AND CAS<'06:00:00')  OR ( DATUM>DateValue('" + dp1 + "') AND DATUM<DateValue('" + d2c + "') ) ";
             }
             Sum1 = 0;
             qqv = "SELECT SUM(SUMA) FROM UCTY" + ros + " WHERE " + cc;
@@ -354,7 +356,10 @@ namespace eKasaPrhl
             File.Copy(Functions.gWD + "Latin2.TXT", cc);
             File.Copy(Functions.gWD + "BOLDON.TXT", cc);
             File.Copy(Functions.gWD + "DENNAUZ.TXT", cc);
-            File.Copy(Functions.gWD + "STRIH.TXT", cc);
+            if (File.Exists(Functions.gWD + "STRIH.TXT"))
+            {
+                File.Copy(Functions.gWD + "STRIH.TXT", cc);
+            }
         }
     }
 }

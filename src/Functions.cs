@@ -569,6 +569,7 @@ public static class Functions
         dt = new DataTable();
         dt.Load(reader);
         reader.Close();
+        con.Close();
 
         return dt;
 
@@ -692,6 +693,14 @@ public static class Functions
         return cTarget.IndexOf(cSearch);
     }
 
+    public static bool KodVZozname(string cZoznam, string cKod)
+    {
+        // The code must equal one whole entry of the comma-separated list, spaces aside; an
+        // empty code is in no list.
+        cKod = cKod.Trim();
+        return cKod.Length > 0 && cZoznam.Split(',').Any(cVal => cVal.Trim() == cKod);
+    }
+
     public static string Str(decimal nNum, int nLength, int nDec)
     {
         string cRetVal = nNum.ToString("F" + nDec.ToString().Trim());
@@ -739,7 +748,7 @@ public static class Functions
         }
         else
         {
-            cRet = cVal.Substring(0, nDl - 1);
+            cRet = cVal.Substring(0, nDl);
         }
         return cRet;
     }

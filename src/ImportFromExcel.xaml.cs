@@ -52,11 +52,11 @@ namespace eKasaPrhl
         }
 
         /// <summary>
-        /// oDt is null until Import has run, so pressing Save first throws here.
+        /// oDt is null until Import has run, so pressing Save first does nothing.
         /// </summary>
         private void PBSA_Click(object sender, RoutedEventArgs e)
         {
-            if (oDt.Rows.Count > 0) 
+            if (oDt != null && oDt.Rows.Count > 0) 
                 {
                 oDt.TableName = "TMPXLS";
                 DoDB();
@@ -121,7 +121,12 @@ namespace eKasaPrhl
             // rows: A, B, A.
             nCelkomPD = 0;
             nCelkomPDH = 0;
-            // With no detail row kept, Rows[0] throws.
+            // With no detail row kept, the grid shows the empty sum table.
+            if (detail.Rows.Count == 0)
+            {
+                B1.ItemsSource = sum.DefaultView;
+                return;
+            }
             cPolozka = detail.Rows[0]["NAZOV"].ToString().Trim();
             nDanova = Convert.ToDecimal(detail.Rows[0]["DAKO"]);
 

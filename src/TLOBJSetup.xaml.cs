@@ -132,11 +132,10 @@ namespace eKasaPrhl
             // "1234" becomes "234"; an empty MAX(ID) result gives "000".
             cKS = Functions.Right("000" + cKST, 3);
 
-            // Each comma-separated group code marks its TSK row with this entry's key; codes are
-            // not trimmed, so "01, 02" leaves " 02" unmatched.
+            // Each comma-separated group code, trimmed, marks its TSK row with this entry's key.
             foreach (string cV in aVtsk)
             {
-                Functions.gSQL.MSQ("UPDATE TSK" + cTab + " SET POZ2='"+SqlText(cKS)+"' WHERE KOD='"+SqlText(cV)+"'");
+                Functions.gSQL.MSQ("UPDATE TSK" + cTab + " SET POZ2='"+SqlText(cKS)+"' WHERE KOD='"+SqlText(cV.Trim())+"'");
             }
 
             Functions.oIni.WriteString("MAIN", "PUCET", TLPORT.Text.Trim());

@@ -59,9 +59,8 @@ namespace eKasaPrhl
                 // characters; in add mode the title is empty and every box starts unchecked.
                 if (this.Title.Trim().Length>2)
                 {
-                    // This is a substring test, so one code contained in another also matches, and
-                    // a code at position 0 of the list is not found by the > 0 test.
-                    if (cS.IndexOf(cKOD) > 0)
+                    // A code is found only as a whole entry of the passed comma-separated list.
+                    if (Functions.KodVZozname(cS, cKOD))
                     {
                         lV = true;
                     }

@@ -63,11 +63,14 @@ namespace eKasaPrhl
 
 		private void PBOK_Click ( object sender , RoutedEventArgs e )
 		{
+			if ( D1.SelectedDate == null || D2.SelectedDate == null )
+			{
+				return ;
+			}
 			String S3 = Environment.NewLine ;
 			String S1 = Functions.DTOCW ( D1.SelectedDate.Value ) ;
 			String S2 = Functions.DTOCW ( D2.SelectedDate.Value ) ;
 			DataTable O2 ;
-			String A3 = "" ;
 			String S5 = "" ;
 			Decimal D3 = new Decimal ( ) ;
 			String R = "" ;
@@ -102,8 +105,7 @@ namespace eKasaPrhl
 					{
 						foreach ( Denprhl oRowN in this.oDenP )
 						{
-							A3 = "00," + oRowN.VTOSK.Trim ( ) ;
-							if ( A3.IndexOf ( oRow [ "TOSK" ].ToString ( ).Trim ( ) ) > 0 )
+							if ( Functions.KodVZozname ( oRowN.VTOSK , oRow [ "TOSK" ].ToString ( ) ) )
 							{
 								if ( oRow [ "NAZOV" ].ToString ( ).Trim ( ).Length > 20 )
 								{
@@ -133,9 +135,10 @@ namespace eKasaPrhl
 						X2 = X2 + "Celkom    " + oDen.SUMA.ToString ( "F2" ) + S3 ;
 						X2 = X2 + "Zlavy     " + oDen.ZLAVA.ToString ( "F" ) + S3 ;
 						X2 = X2 + "SUMA      " + ( oDen.SUMA - oDen.ZLAVA ).ToString ( "F2" ) + S3 ;
-						File.WriteAllText ( Functions.gWD + oDen.NAZOV.Trim ( ) + "PLU.TXT" , ( oDen.XTEXT + X2 + Environment.NewLine + Environment.NewLine + Environment.NewLine + Environment.NewLine ) , Encoding.Default ) ;
+						File.WriteAllText ( Functions.gWD + oDen.NAZOV.Trim ( ) + "PLU.TXT" , ( oDen.XTEXT + X2 + Environment.NewLine + Environment.NewLine + Environment.NewLine + Environment.NewLine ) , Encoding.GetEncoding ( "iso-8859-1" ) ) ;
 					}
 					this.CBV.IsEnabled = true ;
+					this.CBV.SelectedIndex = -1 ;
 					this.CBV.SelectedIndex = 0 ;
 				}
 				else
@@ -155,7 +158,7 @@ namespace eKasaPrhl
 			S1 = this.CBV.SelectedValue.ToString ( ).Trim ( ) ;
 			if ( File.Exists ( Functions.gWD + S1 + "PLU.TXT" ) )
 			{
-				this.RE.Text = File.ReadAllText ( Functions.gWD + S1 + "PLU.TXT" , Encoding.ASCII ) ;
+				this.RE.Text = File.ReadAllText ( Functions.gWD + S1 + "PLU.TXT" , Encoding.GetEncoding ( "iso-8859-1" ) ) ;
 				Functions.DoEvents ( ) ;
 			}
 		}
@@ -179,12 +182,12 @@ namespace eKasaPrhl
 				if ( S4 == "A" )
 				{
 					S1 = "SELECT DATUCT AS DATUM,CASUCT AS CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,STOL,EAN,PPREDAJ,OSUCET,SPUHR FROM " + S5 + S6
-						+" WHERE ( DATUCT=DateValue('" + S2 + "') AND CASUCT>'06:00:00' )"
+						+" WHERE ( DATUCT=DateValue('" + S2 + "') AND CASUCT>='06:00:00' )"
 						+"   OR ( DATUCT=DateValue('" + D3 + "') AND CASUCT<'06:00:00') ";
 				}
 				else
 				{
-					S1 = "SELECT DATUM,CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,STOL,EAN,PPREDAJ,OSUCET,SPUHR FROM " + S5 + S6 + " WHERE ( DATUM=DateValue('" + S2 + "') AND CAS>'06:00:00' )"
+					S1 = "SELECT DATUM,CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,STOL,EAN,PPREDAJ,OSUCET,SPUHR FROM " + S5 + S6 + " WHERE ( DATUM=DateValue('" + S2 + "') AND CAS>='06:00:00' )"
 						+ "   OR ( DATUM=DateValue('" + D3 + "') AND CAS<'06:00:00') ";
 				}
 			}
@@ -193,13 +196,13 @@ namespace eKasaPrhl
 				if ( S4 == "A" )
 				{
 					S1 = "SELECT DATUCT AS DATUM,CASUCT AS CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,STOL,EAN,PPREDAJ,OSUCET,SPUHR FROM " + S5 + S6
-						+ " WHERE ( DATUCT=DateValue('" + S2 + "') AND CASUCT>'06:00:00' )"
+						+ " WHERE ( DATUCT=DateValue('" + S2 + "') AND CASUCT>='06:00:00' )"
 						+ "   OR ( DATUCT=DateValue('" + D3 + "') AND CASUCT<'06:00:00') "
 						+ " OR ( DATUCT=DateValue('" + S3 + "') ) ";
 				}
 				else
 				{
-					S1 = "SELECT DATUM,CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,STOL,EAN,PPREDAJ,OSUCET,SPUHR FROM " + S5 + S6 + " WHERE ( DATUM=DateValue('" + S2 + "') AND CAS>'06:00:00' )"
+					S1 = "SELECT DATUM,CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,STOL,EAN,PPREDAJ,OSUCET,SPUHR FROM " + S5 + S6 + " WHERE ( DATUM=DateValue('" + S2 + "') AND CAS>='06:00:00' )"
 						+ "   OR ( DATUM=DateValue('" + D3 + "') AND CAS<'06:00:00') "
 						+ " OR ( DATUM=DateValue('" + S3 + "') ) ";
 				}
@@ -209,13 +212,13 @@ namespace eKasaPrhl
 				if ( S4 == "A" )
 				{
 					S1 = "SELECT DATUCT AS DATUM,CASUCT AS CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,STOL,EAN,PPREDAJ,OSUCET,SPUHR FROM " + S5 + S6
-						+ " WHERE ( DATUCT=DateValue('" + S2 + "') AND CASUCT>'06:00:00' )"
+						+ " WHERE ( DATUCT=DateValue('" + S2 + "') AND CASUCT>='06:00:00' )"
 						+ "  OR ( DATUCT=DateValue('" + D3 + "') AND CASUCT<'06:00:00') "
 						+ " OR ( DATUCT>DateValue('" + S2 + "') AND DATUCT<DateValue('" + D3 + "') ) ";
 				}
 				else
 				{
-					S1 = "SELECT DATUM,CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,STOL,EAN,PPREDAJ,OSUCET,SPUHR FROM " + S5 + S6 + " WHERE ( DATUM=DateValue('" + S2 + "') AND CAS>'06:00:00' )"
+					S1 = "SELECT DATUM,CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,STOL,EAN,PPREDAJ,OSUCET,SPUHR FROM " + S5 + S6 + " WHERE ( DATUM=DateValue('" + S2 + "') AND CAS>='06:00:00' )"
 						+ "  OR ( DATUM=DateValue('" + D3 + "') AND CAS<'06:00:00') "
 						+ " OR ( DATUM>DateValue('" + S2 + "') AND DATUM<DateValue('" + D3 + "') ) ";
 				}
@@ -227,6 +230,7 @@ namespace eKasaPrhl
 			}
 			else
 			{
+				this.oPol = this.CreateTPMPLU ( ) ;
 				MessageBox.Show ( "Ziadne udaje" ) ;
 			}
 			return this.oVyb ;
@@ -431,7 +435,7 @@ namespace eKasaPrhl
 				Boot = Boot + "-----------------------------------------" + S1 ;
 			}
 			Boot = Boot + S1 + S1 + S1 + S1 + S1 + S1 + S1 ;
-			File.WriteAllText ( Directory.GetCurrentDirectory ( ) + "\\PRHLPLU.TXT" , Boot , Encoding.Unicode ) ;
+			File.WriteAllText ( Directory.GetCurrentDirectory ( ) + "\\PRHLPLU.TXT" , Boot , Encoding.GetEncoding ( "iso-8859-1" ) ) ;
 		}
 
 		private DataTable CreateTPMPLU ( )
@@ -465,6 +469,10 @@ namespace eKasaPrhl
 			}
 			if ( this.CBV.Items.Count > 0 )
 			{
+				if ( this.CBV.SelectedIndex < 0 )
+				{
+					return ;
+				}
 				String S2 = this.CBV.SelectedValue.ToString ( ).Trim ( ) ;
 				if ( File.Exists ( Functions.gWD + S2 + "PLU.TXT" ) )
 				{

@@ -31,6 +31,10 @@ namespace eKasaPrhl
 
         private void NacitajU()
         {
+            if (this.D1.SelectedDate == null)
+            {
+                return;
+            }
             DateTime D1 = this.D1.SelectedDate.Value;
             String S1 = "'" + Functions.DTOCW(this.D1.SelectedDate.Value) + "'";
             DataTable O1;
@@ -41,7 +45,7 @@ namespace eKasaPrhl
             D2 = new Decimal();
             String S6 = "";
             Functions.UpravCas(S3);
-            O1 = Functions.gSQL.MSQ("SELECT ID,DATUM,CAS,SUMA,SPUHR,FISDOK,FISUID,FISPKP,IDTRANSAC FROM UCTY" + S3 + " WHERE ( DATUM=DateValue(" + S1 + ") AND CAS>'06:00:00') OR  ( DATUM=DateValue(" + S2 + ") AND CAS<'06:00:00') " + " ORDER BY ID");
+            O1 = Functions.gSQL.MSQ("SELECT ID,DATUM,CAS,SUMA,SPUHR,FISDOK,FISUID,FISPKP,IDTRANSAC FROM UCTY" + S3 + " WHERE ( DATUM=DateValue(" + S1 + ") AND CAS>='06:00:00') OR  ( DATUM=DateValue(" + S2 + ") AND CAS<'06:00:00') " + " ORDER BY ID");
 
             foreach (DataRow row in O1.Rows)
             {
@@ -59,6 +63,10 @@ namespace eKasaPrhl
 
         private void B1_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            if (this.D1.SelectedDate == null)
+            {
+                return;
+            }
             String S1 = this.D1.SelectedDate.Value.Year.ToString();
             String S2 = "";
             DataTable O1 ;

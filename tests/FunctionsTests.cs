@@ -24,6 +24,17 @@ namespace eKasaPrhl.Tests
         }
 
         [Fact]
+        public void GroupCodeMatchesOnlyWholeEntriesOfTheSetupList()
+        {
+            // TLTOSK of PRHLSETUP as the picker joins it or as typed by hand; TOSK of a ZOPR row.
+            Assert.True(Functions.KodVZozname("1,12", "1"));
+            Assert.True(Functions.KodVZozname("01, 02", "02 "));
+            Assert.False(Functions.KodVZozname("12", "1"));
+            Assert.False(Functions.KodVZozname("12", "2"));
+            Assert.False(Functions.KodVZozname("", ""));
+        }
+
+        [Fact]
         public void UniTo852MapsSlovakLettersAndKeepsOthers()
         {
             string cRet = Functions.UniTo852("Žltý kôň");
