@@ -26,34 +26,34 @@ namespace eKasaPrhl
 
 		private void Window_Loaded ( object sender , RoutedEventArgs e )
 		{
-			String S1 = Functions.oIni.GetString ( "PLU" , "DATOD" , "" ) ;
-			if ( S1 == String.Empty )
+			String cDat = Functions.oIni.GetString ( "PLU" , "DATOD" , "" ) ;
+			if ( cDat == String.Empty )
 			{
 				this.D1.SelectedDate = DateTime.Today ;
 			}
 			else
 			{
-				this.D1.SelectedDate = Functions.CTODW ( S1 ) ;
+				this.D1.SelectedDate = Functions.CTODW ( cDat ) ;
 			}
-			S1 = Functions.oIni.GetString ( "PLU" , "DATDO" , "" ) ;
-			if ( S1 == String.Empty )
+			cDat = Functions.oIni.GetString ( "PLU" , "DATDO" , "" ) ;
+			if ( cDat == String.Empty )
 			{
 				this.D2.SelectedDate = DateTime.Today ;
 			}
 			else
 			{
-				this.D2.SelectedDate = Functions.CTODW ( S1 ) ;
+				this.D2.SelectedDate = Functions.CTODW ( cDat ) ;
 			}
 			Functions.InitAccgSQL ( ) ;
-			this.oVyb = this.CreateTPMPLU ( ) ;
-			this.oPol = this.CreateTPMPLU ( ) ;
+			this.oVyb = this.CreateTMPPLU ( ) ;
+			this.oPol = this.CreateTMPPLU ( ) ;
 			this.CBV.IsEnabled = false ;
 			if ( Functions.gSQL.IsTable ( "PRHLSETUP" ) )
 			{
-				DataTable O1 = Functions.gSQL.MSD ( "SELECT * FROM PRHLSETUP" ) ;
-				if ( O1.Rows.Count > 0 )
+				DataTable oSetup = Functions.gSQL.MSD ( "SELECT * FROM PRHLSETUP" ) ;
+				if ( oSetup.Rows.Count > 0 )
 				{
-					foreach ( DataRow oRow in O1.Rows )
+					foreach ( DataRow oRow in oSetup.Rows )
 					{
 						this.CBV.Items.Add ( oRow [ "NAZOV" ].ToString ( ).Trim ( ) ) ;
 					}
@@ -67,17 +67,17 @@ namespace eKasaPrhl
 			{
 				return ;
 			}
-			String S3 = Environment.NewLine ;
-			String S1 = Functions.DTOCW ( D1.SelectedDate.Value ) ;
-			String S2 = Functions.DTOCW ( D2.SelectedDate.Value ) ;
-			DataTable O2 ;
-			String S5 = "" ;
-			Decimal D3 = new Decimal ( ) ;
-			String R = "" ;
-			R = "Prehlad PLU: " + S3 + "OD: " + S1 ;
-			R = R + " DO: " + S2 + S3 + "-----------------------------------------" + S3 ;
-			R = R + "SK KOD NAZOV                 MNOZ    Cena" + S3 ;
-			R = R + "-----------------------------------------" + S3 ;
+			String cCr = Environment.NewLine ;
+			String cOd = Functions.DTOCW ( D1.SelectedDate.Value ) ;
+			String cDo = Functions.DTOCW ( D2.SelectedDate.Value ) ;
+			DataTable oSetup ;
+			String cNazov = "" ;
+			Decimal nZlava = 0M ;
+			String cHlav = "" ;
+			cHlav = "Prehlad PLU: " + cCr + "OD: " + cOd ;
+			cHlav = cHlav + " DO: " + cDo + cCr + "-----------------------------------------" + cCr ;
+			cHlav = cHlav + "SK KOD NAZOV                 MNOZ    Cena" + cCr ;
+			cHlav = cHlav + "-----------------------------------------" + cCr ;
 			if ( D1.SelectedDate > D2.SelectedDate )
 			{
 				MessageBox.Show ( "Zle zadaný dátum." ) ;
@@ -87,12 +87,12 @@ namespace eKasaPrhl
 				this.oDenP = new List < Denprhl > ( ) ;
 				if ( Functions.gSQL.IsTable ( "PRHLSETUP" ) )
 				{
-					O2 = Functions.gSQL.MSD ( "SELECT * FROM PRHLSETUP" ) ;
-					if ( O2.Rows.Count > 0 )
+					oSetup = Functions.gSQL.MSD ( "SELECT * FROM PRHLSETUP" ) ;
+					if ( oSetup.Rows.Count > 0 )
 					{
-						foreach ( DataRow oRow in O2.Rows )
+						foreach ( DataRow oRow in oSetup.Rows )
 						{
-							this.oDenP.Add ( new Denprhl ( oRow [ "NAZOV" ].ToString ( ).Trim ( ) , oRow [ "TLTOSK" ].ToString ( ).Trim ( ) , R ) ) ;
+							this.oDenP.Add ( new Denprhl ( oRow [ "NAZOV" ].ToString ( ).Trim ( ) , oRow [ "TLTOSK" ].ToString ( ).Trim ( ) , cHlav ) ) ;
 						}
 					}
 				}
@@ -109,33 +109,33 @@ namespace eKasaPrhl
 							{
 								if ( oRow [ "NAZOV" ].ToString ( ).Trim ( ).Length > 20 )
 								{
-									S5 = oRow [ "NAZOV" ].ToString ( ).Trim ( ).Substring ( 0 , 20 ) ;
+									cNazov = oRow [ "NAZOV" ].ToString ( ).Trim ( ).Substring ( 0 , 20 ) ;
 								}
 								else
 								{
-									S5 = oRow [ "NAZOV" ].ToString ( ).PadRight ( 20 ) ;
+									cNazov = oRow [ "NAZOV" ].ToString ( ).PadRight ( 20 ) ;
 								}
-								oRowN.XTEXT = oRowN.XTEXT + oRow [ "TOSK" ].ToString ( ).PadRight ( 3 ) + oRow [ "KOD" ].ToString ( ).PadRight ( 3 ) + Functions.UniTo852 ( S5 ) + Convert.ToDecimal ( oRow [ "MNOZ" ] ).ToString ( "F1" ).PadLeft ( 7 ) + Convert.ToDecimal ( oRow [ "PREDAJ" ] ).ToString ( "F2" ).PadLeft ( 7 ) + S3 ;
+								oRowN.XTEXT = oRowN.XTEXT + oRow [ "TOSK" ].ToString ( ).PadRight ( 3 ) + oRow [ "KOD" ].ToString ( ).PadRight ( 3 ) + Functions.UniTo852 ( cNazov ) + Convert.ToDecimal ( oRow [ "MNOZ" ] ).ToString ( "F1" ).PadLeft ( 7 ) + Convert.ToDecimal ( oRow [ "PREDAJ" ] ).ToString ( "F2" ).PadLeft ( 7 ) + cCr ;
 								oRowN.SUMA = oRowN.SUMA + Convert.ToDecimal ( oRow [ "SPOLU" ] ) ;
 								try
 								{
-									D3 = Convert.ToDecimal ( oRow [ "ZLAVA" ] ) ;
+									nZlava = Convert.ToDecimal ( oRow [ "ZLAVA" ] ) ;
 								}
 								catch
 								{
-									D3 = new Decimal ( ) ;
+									nZlava = 0M ;
 								}
-								oRowN.ZLAVA = oRowN.ZLAVA + D3 ;
+								oRowN.ZLAVA = oRowN.ZLAVA + nZlava ;
 							}
 						}
 					}
 					foreach ( Denprhl oDen in this.oDenP )
 					{
-						String X2 = "-----------------------------------------" + S3 ;
-						X2 = X2 + "Celkom    " + oDen.SUMA.ToString ( "F2" ) + S3 ;
-						X2 = X2 + "Zlavy     " + oDen.ZLAVA.ToString ( "F" ) + S3 ;
-						X2 = X2 + "SUMA      " + ( oDen.SUMA - oDen.ZLAVA ).ToString ( "F2" ) + S3 ;
-						File.WriteAllText ( Functions.gWD + oDen.NAZOV.Trim ( ) + "PLU.TXT" , ( oDen.XTEXT + X2 + Environment.NewLine + Environment.NewLine + Environment.NewLine + Environment.NewLine ) , Encoding.GetEncoding ( "iso-8859-1" ) ) ;
+						String cPata = "-----------------------------------------" + cCr ;
+						cPata = cPata + "Celkom    " + oDen.SUMA.ToString ( "F2" ) + cCr ;
+						cPata = cPata + "Zlavy     " + oDen.ZLAVA.ToString ( "F" ) + cCr ;
+						cPata = cPata + "SUMA      " + ( oDen.SUMA - oDen.ZLAVA ).ToString ( "F2" ) + cCr ;
+						File.WriteAllText ( Functions.gWD + oDen.NAZOV.Trim ( ) + "PLU.TXT" , ( oDen.XTEXT + cPata + Environment.NewLine + Environment.NewLine + Environment.NewLine + Environment.NewLine ) , Encoding.GetEncoding ( "iso-8859-1" ) ) ;
 					}
 					this.CBV.IsEnabled = true ;
 					this.CBV.SelectedIndex = -1 ;
@@ -150,87 +150,86 @@ namespace eKasaPrhl
 
 		private void CBV_SelectionChanged ( object sender , System.Windows.Controls.SelectionChangedEventArgs e )
 		{
-			String S1 = "" ;
+			String cNazov = "" ;
 			if ( this.CBV.SelectedIndex < 0 )
 			{
 				return ;
 			}
-			S1 = this.CBV.SelectedValue.ToString ( ).Trim ( ) ;
-			if ( File.Exists ( Functions.gWD + S1 + "PLU.TXT" ) )
+			cNazov = this.CBV.SelectedValue.ToString ( ).Trim ( ) ;
+			if ( File.Exists ( Functions.gWD + cNazov + "PLU.TXT" ) )
 			{
-				this.RE.Text = File.ReadAllText ( Functions.gWD + S1 + "PLU.TXT" , Encoding.GetEncoding ( "iso-8859-1" ) ) ;
+				this.RE.Text = File.ReadAllText ( Functions.gWD + cNazov + "PLU.TXT" , Encoding.GetEncoding ( "iso-8859-1" ) ) ;
 				Functions.DoEvents ( ) ;
 			}
 		}
 
 		private DataTable SelectData ( )
 		{
-			String S1 = "" ;
-			Double D1 = ( this.D2.SelectedDate.Value - this.D1.SelectedDate.Value ).TotalDays ;
-			String S2 = Functions.DTOCW ( this.D1.SelectedDate.Value ) ;
-			String S3 = Functions.DTOCW ( this.D2.SelectedDate.Value ) ;
-			DateTime D2 = DateTime.Today ;
-			String D3 = "" ;
-			String S6 = this.D1.SelectedDate.Value.Year.ToString ( ).Trim ( ) ;
-			String S4 = Functions.oIni.GetString ( "PRHLPLU" , "DATUCT" , "N" ) ;
-			String S5 = "ZOPR" ;
-			Functions.UpravCas ( S6 ) ;
-			D2 = this.D2.SelectedDate.Value.AddDays ( 1.0 ) ;
-			D3 = Functions.DTOCW ( D2 ) ;
-			if ( D1 == 0.0 )
+			String cSel ;
+			Double nDni = ( this.D2.SelectedDate.Value - this.D1.SelectedDate.Value ).TotalDays ;
+			String cOd = Functions.DTOCW ( this.D1.SelectedDate.Value ) ;
+			String cDo = Functions.DTOCW ( this.D2.SelectedDate.Value ) ;
+			DateTime dDalsi ;
+			String cDalsi ;
+			String cRok = this.D1.SelectedDate.Value.Year.ToString ( ).Trim ( ) ;
+			String cDatUct = Functions.oIni.GetString ( "PRHLPLU" , "DATUCT" , "N" ) ;
+			Functions.UpravCas ( cRok ) ;
+			dDalsi = this.D2.SelectedDate.Value.AddDays ( 1.0 ) ;
+			cDalsi = Functions.DTOCW ( dDalsi ) ;
+			if ( nDni == 0.0 )
 			{
-				if ( S4 == "A" )
+				if ( cDatUct == "A" )
 				{
-					S1 = "SELECT DATUCT AS DATUM,CASUCT AS CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,STOL,EAN,PPREDAJ,OSUCET,SPUHR FROM " + S5 + S6
-						+" WHERE ( DATUCT=DateValue('" + S2 + "') AND CASUCT>='06:00:00' )"
-						+"   OR ( DATUCT=DateValue('" + D3 + "') AND CASUCT<'06:00:00') ";
+					cSel = "SELECT DATUCT AS DATUM,CASUCT AS CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,STOL,EAN,PPREDAJ,OSUCET,SPUHR FROM ZOPR" + cRok
+						+" WHERE ( DATUCT=DateValue('" + cOd + "') AND CASUCT>='06:00:00' )"
+						+"   OR ( DATUCT=DateValue('" + cDalsi + "') AND CASUCT<'06:00:00') ";
 				}
 				else
 				{
-					S1 = "SELECT DATUM,CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,STOL,EAN,PPREDAJ,OSUCET,SPUHR FROM " + S5 + S6 + " WHERE ( DATUM=DateValue('" + S2 + "') AND CAS>='06:00:00' )"
-						+ "   OR ( DATUM=DateValue('" + D3 + "') AND CAS<'06:00:00') ";
+					cSel = "SELECT DATUM,CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,STOL,EAN,PPREDAJ,OSUCET,SPUHR FROM ZOPR" + cRok + " WHERE ( DATUM=DateValue('" + cOd + "') AND CAS>='06:00:00' )"
+						+ "   OR ( DATUM=DateValue('" + cDalsi + "') AND CAS<'06:00:00') ";
 				}
 			}
-			else if ( D1 == 1.0 )
+			else if ( nDni == 1.0 )
 			{
-				if ( S4 == "A" )
+				if ( cDatUct == "A" )
 				{
-					S1 = "SELECT DATUCT AS DATUM,CASUCT AS CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,STOL,EAN,PPREDAJ,OSUCET,SPUHR FROM " + S5 + S6
-						+ " WHERE ( DATUCT=DateValue('" + S2 + "') AND CASUCT>='06:00:00' )"
-						+ "   OR ( DATUCT=DateValue('" + D3 + "') AND CASUCT<'06:00:00') "
-						+ " OR ( DATUCT=DateValue('" + S3 + "') ) ";
+					cSel = "SELECT DATUCT AS DATUM,CASUCT AS CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,STOL,EAN,PPREDAJ,OSUCET,SPUHR FROM ZOPR" + cRok
+						+ " WHERE ( DATUCT=DateValue('" + cOd + "') AND CASUCT>='06:00:00' )"
+						+ "   OR ( DATUCT=DateValue('" + cDalsi + "') AND CASUCT<'06:00:00') "
+						+ " OR ( DATUCT=DateValue('" + cDo + "') ) ";
 				}
 				else
 				{
-					S1 = "SELECT DATUM,CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,STOL,EAN,PPREDAJ,OSUCET,SPUHR FROM " + S5 + S6 + " WHERE ( DATUM=DateValue('" + S2 + "') AND CAS>='06:00:00' )"
-						+ "   OR ( DATUM=DateValue('" + D3 + "') AND CAS<'06:00:00') "
-						+ " OR ( DATUM=DateValue('" + S3 + "') ) ";
+					cSel = "SELECT DATUM,CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,STOL,EAN,PPREDAJ,OSUCET,SPUHR FROM ZOPR" + cRok + " WHERE ( DATUM=DateValue('" + cOd + "') AND CAS>='06:00:00' )"
+						+ "   OR ( DATUM=DateValue('" + cDalsi + "') AND CAS<'06:00:00') "
+						+ " OR ( DATUM=DateValue('" + cDo + "') ) ";
 				}
 			}
 			else
 			{
-				if ( S4 == "A" )
+				if ( cDatUct == "A" )
 				{
-					S1 = "SELECT DATUCT AS DATUM,CASUCT AS CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,STOL,EAN,PPREDAJ,OSUCET,SPUHR FROM " + S5 + S6
-						+ " WHERE ( DATUCT=DateValue('" + S2 + "') AND CASUCT>='06:00:00' )"
-						+ "  OR ( DATUCT=DateValue('" + D3 + "') AND CASUCT<'06:00:00') "
-						+ " OR ( DATUCT>DateValue('" + S2 + "') AND DATUCT<DateValue('" + D3 + "') ) ";
+					cSel = "SELECT DATUCT AS DATUM,CASUCT AS CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,STOL,EAN,PPREDAJ,OSUCET,SPUHR FROM ZOPR" + cRok
+						+ " WHERE ( DATUCT=DateValue('" + cOd + "') AND CASUCT>='06:00:00' )"
+						+ "  OR ( DATUCT=DateValue('" + cDalsi + "') AND CASUCT<'06:00:00') "
+						+ " OR ( DATUCT>DateValue('" + cOd + "') AND DATUCT<DateValue('" + cDalsi + "') ) ";
 				}
 				else
 				{
-					S1 = "SELECT DATUM,CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,STOL,EAN,PPREDAJ,OSUCET,SPUHR FROM " + S5 + S6 + " WHERE ( DATUM=DateValue('" + S2 + "') AND CAS>='06:00:00' )"
-						+ "  OR ( DATUM=DateValue('" + D3 + "') AND CAS<'06:00:00') "
-						+ " OR ( DATUM>DateValue('" + S2 + "') AND DATUM<DateValue('" + D3 + "') ) ";
+					cSel = "SELECT DATUM,CAS,TOSK,KOD,NAZOV,PREDAJ,MNOZ,STOL,EAN,PPREDAJ,OSUCET,SPUHR FROM ZOPR" + cRok + " WHERE ( DATUM=DateValue('" + cOd + "') AND CAS>='06:00:00' )"
+						+ "  OR ( DATUM=DateValue('" + cDalsi + "') AND CAS<'06:00:00') "
+						+ " OR ( DATUM>DateValue('" + cOd + "') AND DATUM<DateValue('" + cDalsi + "') ) ";
 				}
 			}
-			this.oVyb = Functions.gSQL.MSD ( S1 + " ORDER BY TOSK,KOD,DATUM,CAS" ) ;
+			this.oVyb = Functions.gSQL.MSD ( cSel + " ORDER BY TOSK,KOD,DATUM,CAS" ) ;
 			if ( this.oVyb.Rows.Count > 0 )
 			{
 				this.oPol = this.SumPLU ( this.oVyb ) ;
 			}
 			else
 			{
-				this.oPol = this.CreateTPMPLU ( ) ;
+				this.oPol = this.CreateTMPPLU ( ) ;
 				MessageBox.Show ( "Ziadne udaje" ) ;
 			}
 			return this.oVyb ;
@@ -238,207 +237,204 @@ namespace eKasaPrhl
 
 		private DataTable SumPLU ( DataTable oDt )
 		{
-			String S1 , S2 , S3 ;
-			Decimal D1 , D2 , D3 ;
-			DataRow ro ;
-			DataTable oU = this.CreateTPMPLU ( ) ;
-			Decimal D4 = new Decimal ( ) ;
-			Decimal D5 = new Decimal ( ) ;
-			Decimal D6 = new Decimal ( ) ;
-			Decimal D7 = new Decimal ( ) ;
-			S1 = oDt.Rows [ 0 ] [ "TOSK" ].ToString ( ).Trim ( ) ;
-			S2 = oDt.Rows [ 0 ] [ "KOD" ].ToString ( ).Trim ( ) ;
-			S3 = oDt.Rows [ 0 ] [ "NAZOV" ].ToString ( ).Trim ( ) ;
-			D1 = new Decimal ( ) ;
+			String cTosk , cKod , cNazov ;
+			Decimal nZlavaPol , nCena , nMnoz ;
+			DataRow oRowU ;
+			DataTable oU = this.CreateTMPPLU ( ) ;
+			Decimal nZlava = 0M ;
+			Decimal nSpolu = 0M ;
+			Decimal nPPredaj = 0M ;
+			Decimal nOsUcty = 0M ;
+			cTosk = oDt.Rows [ 0 ] [ "TOSK" ].ToString ( ).Trim ( ) ;
+			cKod = oDt.Rows [ 0 ] [ "KOD" ].ToString ( ).Trim ( ) ;
+			cNazov = oDt.Rows [ 0 ] [ "NAZOV" ].ToString ( ).Trim ( ) ;
+			nZlavaPol = 0M ;
 			if ( oDt.Rows [ 0 ] [ "PPREDAJ" ].ToString ( ).Trim ( ) != String.Empty )
 			{
 				try
 				{
-					D6 = Convert.ToDecimal ( oDt.Rows [ 0 ] [ "PPREDAJ" ] ) ;
+					nPPredaj = Convert.ToDecimal ( oDt.Rows [ 0 ] [ "PPREDAJ" ] ) ;
 				}
 				catch
 				{
-					D6 = new Decimal ( ) ;
+					nPPredaj = 0M ;
 				}
 			}
-			if ( D6 > 0M )
+			if ( nPPredaj > 0M )
 			{
-				D2 = D6 ;
+				nCena = nPPredaj ;
 			}
 			else
 			{
-				D2 = Convert.ToDecimal ( oDt.Rows [ 0 ] [ "PREDAJ" ] ) ;
+				nCena = Convert.ToDecimal ( oDt.Rows [ 0 ] [ "PREDAJ" ] ) ;
 			}
-			D3 = new Decimal ( ) ;
-			D7 = new Decimal ( ) ;
+			nMnoz = 0M ;
+			nOsUcty = 0M ;
 			PB1.Maximum = oDt.Rows.Count ;
 			PB1.Value = 0.0 ;
 			foreach ( DataRow oRow in oDt.Rows )
 			{
-				if ( oRow [ "TOSK" ].ToString ( ).Trim ( ) == S1 && oRow [ "KOD" ].ToString ( ).Trim ( ) == S2 )
+				if ( oRow [ "TOSK" ].ToString ( ).Trim ( ) == cTosk && oRow [ "KOD" ].ToString ( ).Trim ( ) == cKod )
 				{
-					D3 += Convert.ToDecimal ( oRow [ "MNOZ" ] ) ;
-					D5 += Convert.ToDecimal ( oRow [ "MNOZ" ] ) * Convert.ToDecimal ( oRow [ "PREDAJ" ] ) ;
-					D1 = new Decimal ( ) ;
+					nMnoz += Convert.ToDecimal ( oRow [ "MNOZ" ] ) ;
+					nSpolu += Convert.ToDecimal ( oRow [ "MNOZ" ] ) * Convert.ToDecimal ( oRow [ "PREDAJ" ] ) ;
+					nZlavaPol = 0M ;
 					if ( oRow [ "PPREDAJ" ].ToString ( ).Trim ( ) != String.Empty )
 					{
 						try
 						{
-							D6 = Convert.ToDecimal ( oRow [ "PPREDAJ" ] ) ;
+							nPPredaj = Convert.ToDecimal ( oRow [ "PPREDAJ" ] ) ;
 						}
 						catch
 						{
-							D6 = new Decimal ( ) ;
+							nPPredaj = 0M ;
 						}
-						if ( D6 > 0M )
+						if ( nPPredaj > 0M )
 						{
-							D1 = Convert.ToDecimal ( oRow [ "PPREDAJ" ] ) - Convert.ToDecimal ( oRow [ "PREDAJ" ] ) ;
-							D4 += D1 ;
+							nZlavaPol = Convert.ToDecimal ( oRow [ "PPREDAJ" ] ) - Convert.ToDecimal ( oRow [ "PREDAJ" ] ) ;
+							nZlava += nZlavaPol ;
 						}
 					}
 					if ( oRow [ "OSUCET" ].ToString ( ).Trim ( ) != String.Empty && oRow [ "SPUHR" ].ToString ( ).Trim ( ) == String.Empty )
 					{
-						D7 += Convert.ToDecimal ( oRow [ "MNOZ" ] ) * Convert.ToDecimal ( oRow [ "PREDAJ" ] ) ;
+						nOsUcty += Convert.ToDecimal ( oRow [ "MNOZ" ] ) * Convert.ToDecimal ( oRow [ "PREDAJ" ] ) ;
 					}
 				}
 				else
 				{
-					ro = oU.NewRow ( ) ;
-					ro [ "TOSK" ] = S1 ;
-					ro [ "KOD" ] = S2 ;
-					ro [ "NAZOV" ] = S3 ;
-					ro [ "MNOZ" ] = D3 ;
-					ro [ "PREDAJ" ] = D2 ;
-					ro [ "SPOLU" ] = D5 ;
-					ro [ "ZLAVA" ] = D4 ;
-					ro [ "OSUCTY" ] = D7 ;
-					oU.Rows.Add ( ro ) ;
-					S1 = oRow [ "TOSK" ].ToString ( ).Trim ( ) ;
-					S2 = oRow [ "KOD" ].ToString ( ).Trim ( ) ;
-					S3 = oRow [ "NAZOV" ].ToString ( ).Trim ( ) ;
-					D3 = Convert.ToDecimal ( oRow [ "MNOZ" ] ) ;
-					D2 = Convert.ToDecimal ( oRow [ "PREDAJ" ] ) ;
-					D5 = Convert.ToDecimal ( oRow [ "MNOZ" ] ) * Convert.ToDecimal ( oRow [ "PREDAJ" ] ) ;
-					D4 = new Decimal ( ) ;
+					oRowU = oU.NewRow ( ) ;
+					oRowU [ "TOSK" ] = cTosk ;
+					oRowU [ "KOD" ] = cKod ;
+					oRowU [ "NAZOV" ] = cNazov ;
+					oRowU [ "MNOZ" ] = nMnoz ;
+					oRowU [ "PREDAJ" ] = nCena ;
+					oRowU [ "SPOLU" ] = nSpolu ;
+					oRowU [ "ZLAVA" ] = nZlava ;
+					oRowU [ "OSUCTY" ] = nOsUcty ;
+					oU.Rows.Add ( oRowU ) ;
+					cTosk = oRow [ "TOSK" ].ToString ( ).Trim ( ) ;
+					cKod = oRow [ "KOD" ].ToString ( ).Trim ( ) ;
+					cNazov = oRow [ "NAZOV" ].ToString ( ).Trim ( ) ;
+					nMnoz = Convert.ToDecimal ( oRow [ "MNOZ" ] ) ;
+					nCena = Convert.ToDecimal ( oRow [ "PREDAJ" ] ) ;
+					nSpolu = Convert.ToDecimal ( oRow [ "MNOZ" ] ) * Convert.ToDecimal ( oRow [ "PREDAJ" ] ) ;
+					nZlava = 0M ;
 					if ( oRow [ "PPREDAJ" ].ToString ( ).Trim ( ) != String.Empty )
 					{
 						try
 						{
-							D6 = Convert.ToDecimal ( oRow [ "PPREDAJ" ] ) ;
+							nPPredaj = Convert.ToDecimal ( oRow [ "PPREDAJ" ] ) ;
 						}
 						catch
 						{
-							D6 = new Decimal ( ) ;
+							nPPredaj = 0M ;
 						}
-						D4 = new Decimal ( ) ;
-						if ( D6 > 0M )
+						nZlava = 0M ;
+						if ( nPPredaj > 0M )
 						{
-							D1 = Convert.ToDecimal ( oRow [ "PPREDAJ" ] ) - Convert.ToDecimal ( oRow [ "PREDAJ" ] ) ;
-							D4 += D1 ;
-							D2 = D6 ;
+							nZlavaPol = Convert.ToDecimal ( oRow [ "PPREDAJ" ] ) - Convert.ToDecimal ( oRow [ "PREDAJ" ] ) ;
+							nZlava += nZlavaPol ;
+							nCena = nPPredaj ;
 						}
 					}
-					D7 = new Decimal ( ) ;
+					nOsUcty = 0M ;
 					if ( oRow [ "OSUCET" ].ToString ( ).Trim ( ) != String.Empty && oRow [ "SPUHR" ].ToString ( ).Trim ( ) == String.Empty )
 					{
-						D7 = Convert.ToDecimal ( oRow [ "MNOZ" ] ) * Convert.ToDecimal ( oRow [ "PREDAJ" ] ) ;
+						nOsUcty = Convert.ToDecimal ( oRow [ "MNOZ" ] ) * Convert.ToDecimal ( oRow [ "PREDAJ" ] ) ;
 					}
 				}
 				PB1.Value = PB1.Value + 1.0 ;
 				Functions.DoEvents ( ) ;
 			}
-			ro = oU.NewRow ( ) ;
-			ro [ "TOSK" ] = S1 ;
-			ro [ "KOD" ] = S2 ;
-			ro [ "NAZOV" ] = S3 ;
-			ro [ "MNOZ" ] = D3 ;
-			ro [ "PREDAJ" ] = D2 ;
-			ro [ "SPOLU" ] = D5 ;
-			ro [ "ZLAVA" ] = D4 ;
-			ro [ "OSUCTY" ] = D7 ;
-			oU.Rows.Add ( ro ) ;
+			oRowU = oU.NewRow ( ) ;
+			oRowU [ "TOSK" ] = cTosk ;
+			oRowU [ "KOD" ] = cKod ;
+			oRowU [ "NAZOV" ] = cNazov ;
+			oRowU [ "MNOZ" ] = nMnoz ;
+			oRowU [ "PREDAJ" ] = nCena ;
+			oRowU [ "SPOLU" ] = nSpolu ;
+			oRowU [ "ZLAVA" ] = nZlava ;
+			oRowU [ "OSUCTY" ] = nOsUcty ;
+			oU.Rows.Add ( oRowU ) ;
 			return oU ;
 		}
 
 		private void DoTXT ( DataTable oDt )
 		{
-			String oT = "" ;
-			String Boot = "" ;
-			String S1 = Environment.NewLine ;
-			String S2 = Functions.DTOCW ( D1.SelectedDate.Value ) ;
-			String S3 = Functions.DTOCW ( D2.SelectedDate.Value ) ;
-			String T = "" ;
-			Decimal D3 ;
-			D3 = new Decimal ( ) ;
-			Decimal D4 ;
-			D4 = new Decimal ( ) ;
-			Decimal D5 ;
-			D5 = new Decimal ( ) ;
-			oT = "Prehlad PLU: " + S1 + "OD: " + S2 + " DO: " + S3 + S1 ;
-			oT = oT + "-----------------------------------------" + S1 ;
-			oT = oT + "SK KOD NAZOV                 MNOZ    Cena" + S1 ;
-			oT = oT + "-----------------------------------------" + S1 ;
-			Boot = oT ;
+			String cText = "" ;
+			String cTlac = "" ;
+			String cCr = Environment.NewLine ;
+			String cOd = Functions.DTOCW ( D1.SelectedDate.Value ) ;
+			String cDo = Functions.DTOCW ( D2.SelectedDate.Value ) ;
+			String cNazov = "" ;
+			Decimal nSpolu = 0M ;
+			Decimal nZlava = 0M ;
+			Decimal nOsUcty = 0M ;
+			cText = "Prehlad PLU: " + cCr + "OD: " + cOd + " DO: " + cDo + cCr ;
+			cText = cText + "-----------------------------------------" + cCr ;
+			cText = cText + "SK KOD NAZOV                 MNOZ    Cena" + cCr ;
+			cText = cText + "-----------------------------------------" + cCr ;
+			cTlac = cText ;
 			PB1.Maximum = oDt.Rows.Count ;
 			PB1.Value = 0.0 ;
 			foreach ( DataRow oRow in oDt.Rows )
 			{
 				if ( oRow [ "NAZOV" ].ToString ( ).Trim ( ).Length > 20 )
 				{
-					T = oRow [ "NAZOV" ].ToString ( ).Trim ( ).Substring ( 0 , 20 ) ;
+					cNazov = oRow [ "NAZOV" ].ToString ( ).Trim ( ).Substring ( 0 , 20 ) ;
 				}
 				else
 				{
-					T = oRow [ "NAZOV" ].ToString ( ).PadRight ( 20 ) ;
+					cNazov = oRow [ "NAZOV" ].ToString ( ).PadRight ( 20 ) ;
 				}
-				oT = oT + oRow [ "TOSK" ].ToString ( ).PadRight ( 3 ) + oRow [ "KOD" ].ToString ( ).PadRight ( 3 ) + T + Convert.ToDecimal ( oRow [ "MNOZ" ] ).ToString ( "F1" ).PadLeft ( 7 ) + Convert.ToDecimal ( oRow [ "PREDAJ" ] ).ToString ( "F2" ).PadLeft ( 7 ) + S1 ;
-				Boot = Boot + oRow [ "TOSK" ].ToString ( ).PadRight ( 3 ) + oRow [ "KOD" ].ToString ( ).PadRight ( 3 ) + Functions.UniTo852 ( T ) + Convert.ToDecimal ( oRow [ "MNOZ" ] ).ToString ( "F1" ).PadLeft ( 7 ) + Convert.ToDecimal ( oRow [ "PREDAJ" ] ).ToString ( "F2" ).PadLeft ( 7 ) + S1 ;
-				D3 = D3 + Convert.ToDecimal ( oRow [ "SPOLU" ] ) ;
-				D4 = D4 + Convert.ToDecimal ( oRow [ "ZLAVA" ] ) ;
-				D5 += Convert.ToDecimal ( oRow [ "OSUCTY" ] ) ;
+				cText = cText + oRow [ "TOSK" ].ToString ( ).PadRight ( 3 ) + oRow [ "KOD" ].ToString ( ).PadRight ( 3 ) + cNazov + Convert.ToDecimal ( oRow [ "MNOZ" ] ).ToString ( "F1" ).PadLeft ( 7 ) + Convert.ToDecimal ( oRow [ "PREDAJ" ] ).ToString ( "F2" ).PadLeft ( 7 ) + cCr ;
+				cTlac = cTlac + oRow [ "TOSK" ].ToString ( ).PadRight ( 3 ) + oRow [ "KOD" ].ToString ( ).PadRight ( 3 ) + Functions.UniTo852 ( cNazov ) + Convert.ToDecimal ( oRow [ "MNOZ" ] ).ToString ( "F1" ).PadLeft ( 7 ) + Convert.ToDecimal ( oRow [ "PREDAJ" ] ).ToString ( "F2" ).PadLeft ( 7 ) + cCr ;
+				nSpolu = nSpolu + Convert.ToDecimal ( oRow [ "SPOLU" ] ) ;
+				nZlava = nZlava + Convert.ToDecimal ( oRow [ "ZLAVA" ] ) ;
+				nOsUcty += Convert.ToDecimal ( oRow [ "OSUCTY" ] ) ;
 			}
-			oT = oT + "-----------------------------------------" + S1 ;
-			oT = oT + "SPOLU v sume             " + D3.ToString ( "F2" ).PadLeft ( 15 ) + S1 ;
-			if ( D4 > 0M )
+			cText = cText + "-----------------------------------------" + cCr ;
+			cText = cText + "SPOLU v sume             " + nSpolu.ToString ( "F2" ).PadLeft ( 15 ) + cCr ;
+			if ( nZlava > 0M )
 			{
-				oT = oT + "-----------------------------------------" + S1 ;
-				oT = oT + " Zlavy                   " + D4.ToString ( "F2" ).PadLeft ( 15 ) + S1 ;
-				oT = oT + "-----------------------------------------" + S1 ;
+				cText = cText + "-----------------------------------------" + cCr ;
+				cText = cText + " Zlavy                   " + nZlava.ToString ( "F2" ).PadLeft ( 15 ) + cCr ;
+				cText = cText + "-----------------------------------------" + cCr ;
 			}
-			if ( D5 > 0M )
+			if ( nOsUcty > 0M )
 			{
-				oT = oT + " Osobne uty              " + D5.ToString ( "F2" ).PadLeft ( 15 ) + S1 ;
-				oT = oT + "-----------------------------------------" + S1 ;
+				cText = cText + " Osobne uty              " + nOsUcty.ToString ( "F2" ).PadLeft ( 15 ) + cCr ;
+				cText = cText + "-----------------------------------------" + cCr ;
 			}
-			if ( D4 > 0M || D5 > 0M )
+			if ( nZlava > 0M || nOsUcty > 0M )
 			{
-				oT = oT + "SPOLU                    " + ( D3 - D5 ).ToString ( "F2" ).PadLeft ( 15 ) + S1 ;
-				oT = oT + "-----------------------------------------" + S1 ;
+				cText = cText + "SPOLU                    " + ( nSpolu - nOsUcty ).ToString ( "F2" ).PadLeft ( 15 ) + cCr ;
+				cText = cText + "-----------------------------------------" + cCr ;
 			}
-			this.RE.Text = oT + S1 ;
-			Boot = Boot + "-----------------------------------------" + S1 ;
-			Boot = Boot + "SPOLU v sume             " + D3.ToString ( "F2" ).PadLeft ( 15 ) + S1 ;
-			Boot = Boot + "-----------------------------------------" + S1 ;
-			if ( D4 > 0M )
+			this.RE.Text = cText + cCr ;
+			cTlac = cTlac + "-----------------------------------------" + cCr ;
+			cTlac = cTlac + "SPOLU v sume             " + nSpolu.ToString ( "F2" ).PadLeft ( 15 ) + cCr ;
+			cTlac = cTlac + "-----------------------------------------" + cCr ;
+			if ( nZlava > 0M )
 			{
-				Boot = Boot + " Zlavy                   " + D4.ToString ( "F2" ).PadLeft ( 15 ) + S1 ;
-				Boot = Boot + "-----------------------------------------" + S1 ;
+				cTlac = cTlac + " Zlavy                   " + nZlava.ToString ( "F2" ).PadLeft ( 15 ) + cCr ;
+				cTlac = cTlac + "-----------------------------------------" + cCr ;
 			}
-			if ( D5 > 0M )
+			if ( nOsUcty > 0M )
 			{
-				Boot = Boot + " Osobne uty              " + D5.ToString ( "F2" ).PadLeft ( 15 ) + S1 ;
-				Boot = Boot + "-----------------------------------------" + S1 ;
+				cTlac = cTlac + " Osobne uty              " + nOsUcty.ToString ( "F2" ).PadLeft ( 15 ) + cCr ;
+				cTlac = cTlac + "-----------------------------------------" + cCr ;
 			}
-			if ( D4 > 0M || D5 > 0M )
+			if ( nZlava > 0M || nOsUcty > 0M )
 			{
-				Boot = Boot + "SPOLU                    " + ( D3 - D5 ).ToString ( "F2" ).PadLeft ( 15 ) + S1 ;
-				Boot = Boot + "-----------------------------------------" + S1 ;
+				cTlac = cTlac + "SPOLU                    " + ( nSpolu - nOsUcty ).ToString ( "F2" ).PadLeft ( 15 ) + cCr ;
+				cTlac = cTlac + "-----------------------------------------" + cCr ;
 			}
-			Boot = Boot + S1 + S1 + S1 + S1 + S1 + S1 + S1 ;
-			File.WriteAllText ( Directory.GetCurrentDirectory ( ) + "\\PRHLPLU.TXT" , Boot , Encoding.GetEncoding ( "iso-8859-1" ) ) ;
+			cTlac = cTlac + cCr + cCr + cCr + cCr + cCr + cCr + cCr ;
+			File.WriteAllText ( Directory.GetCurrentDirectory ( ) + "\\PRHLPLU.TXT" , cTlac , Encoding.GetEncoding ( "iso-8859-1" ) ) ;
 		}
 
-		private DataTable CreateTPMPLU ( )
+		private DataTable CreateTMPPLU ( )
 		{
 			DataTable oT = new DataTable ( ) ;
 			oT.Columns.Add ( new DataColumn ( "TOSK" , typeof ( String ) ) ) ;
@@ -455,10 +451,10 @@ namespace eKasaPrhl
 
 		private void PBTL_Click ( object sender , RoutedEventArgs e )
 		{
-			String S1 = "" ;
+			String cPucet = "" ;
 			Byte [ ] bytes = Encoding.ASCII.GetBytes ( "\x1bt\x12" ) ;
-			S1 = Functions.oIni.GetString ( "MAIN" , "PUCET" , "" ) ;
-			if ( S1.Trim ( ).Length < 3 )
+			cPucet = Functions.oIni.GetString ( "MAIN" , "PUCET" , "" ) ;
+			if ( cPucet.Trim ( ).Length < 3 )
 			{
 				MessageBox.Show ( "Nie je nastaveny port pre tlac." ) ;
 				return ;
@@ -473,24 +469,24 @@ namespace eKasaPrhl
 				{
 					return ;
 				}
-				String S2 = this.CBV.SelectedValue.ToString ( ).Trim ( ) ;
-				if ( File.Exists ( Functions.gWD + S2 + "PLU.TXT" ) )
+				String cNazov = this.CBV.SelectedValue.ToString ( ).Trim ( ) ;
+				if ( File.Exists ( Functions.gWD + cNazov + "PLU.TXT" ) )
 				{
-					File.Copy ( Functions.gWD + "LATIN2.TXT" , S1 ) ;
-					File.Copy ( Functions.gWD + S2 + "PLU.TXT" , S1 ) ;
+					File.Copy ( Functions.gWD + "LATIN2.TXT" , cPucet ) ;
+					File.Copy ( Functions.gWD + cNazov + "PLU.TXT" , cPucet ) ;
 				}
 			}
 			else
 			{
 				if ( File.Exists ( Directory.GetCurrentDirectory ( ) + "\\PRHLPLU.TXT" ) )
 				{
-					File.Copy ( Functions.gWD + "LATIN2.TXT" , S1 ) ;
-					File.Copy ( Functions.gWD + "PRHLPLU.TXT" , S1 ) ;
+					File.Copy ( Functions.gWD + "LATIN2.TXT" , cPucet ) ;
+					File.Copy ( Functions.gWD + "PRHLPLU.TXT" , cPucet ) ;
 				}
 			}
 			if ( File.Exists ( Functions.gWD + "STRIH.TXT" ) )
 			{
-				File.Copy ( Functions.gWD + "STRIH.TXT" , S1 ) ;
+				File.Copy ( Functions.gWD + "STRIH.TXT" , cPucet ) ;
 			}
 		}
 	}
