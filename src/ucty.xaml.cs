@@ -35,30 +35,27 @@ namespace eKasaPrhl
             {
                 return;
             }
-            DateTime D1 = this.D1.SelectedDate.Value;
-            String S1 = "'" + Functions.DTOCW(this.D1.SelectedDate.Value) + "'";
-            DataTable O1;
-            String S2 = "'" + Functions.DTOCW(D1.AddDays(1.0)) + "'";
+            DateTime dDat = this.D1.SelectedDate.Value;
+            String cOd = "'" + Functions.DTOCW(this.D1.SelectedDate.Value) + "'";
+            DataTable oUcty;
+            String cDalsi = "'" + Functions.DTOCW(dDat.AddDays(1.0)) + "'";
 
-            String S3 = this.D1.SelectedDate.Value.Year.ToString().Trim();
-            Decimal D2 ;
-            D2 = new Decimal();
-            String S6 = "";
-            Functions.UpravCas(S3);
-            O1 = Functions.gSQL.MSQ("SELECT ID,DATUM,CAS,SUMA,SPUHR,FISDOK,FISUID,FISPKP,IDTRANSAC FROM UCTY" + S3 + " WHERE ( DATUM=DateValue(" + S1 + ") AND CAS>='06:00:00') OR  ( DATUM=DateValue(" + S2 + ") AND CAS<'06:00:00') " + " ORDER BY ID");
+            String cRok = this.D1.SelectedDate.Value.Year.ToString().Trim();
+            Decimal nSuma = 0M;
+            Functions.UpravCas(cRok);
+            oUcty = Functions.gSQL.MSQ("SELECT ID,DATUM,CAS,SUMA,SPUHR,FISDOK,FISUID,FISPKP,IDTRANSAC FROM UCTY" + cRok + " WHERE ( DATUM=DateValue(" + cOd + ") AND CAS>='06:00:00') OR  ( DATUM=DateValue(" + cDalsi + ") AND CAS<'06:00:00') " + " ORDER BY ID");
 
-            foreach (DataRow row in O1.Rows)
+            foreach (DataRow row in oUcty.Rows)
             {
-                D2 = D2 + Convert.ToDecimal(row["SUMA"]);
+                nSuma = nSuma + Convert.ToDecimal(row["SUMA"]);
             }
-            this.SUMAU.Text = D2.ToString("F2");
-            this.B1.ItemsSource = O1.DefaultView;
+            this.SUMAU.Text = nSuma.ToString("F2");
+            this.B1.ItemsSource = oUcty.DefaultView;
         }
 
         private void PBOK_Click(object sender, RoutedEventArgs e)
         {
             NacitajU();
-            return;
         }
 
         private void B1_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -67,43 +64,43 @@ namespace eKasaPrhl
             {
                 return;
             }
-            String S1 = this.D1.SelectedDate.Value.Year.ToString();
-            String S2 = "";
-            DataTable O1 ;
-            String S3;
-            String S4;
+            String cRok = this.D1.SelectedDate.Value.Year.ToString();
+            String cId = "";
+            DataTable oSum ;
+            String cUid;
+            String cUidSql;
             if (this.B1.SelectedIndex < 0)
             {
                 return;
             }
-            S2 = Functions.BXSW(this.B1, "ID");
-            if (S2.Trim().Length == 0)
+            cId = Functions.BXSW(this.B1, "ID");
+            if (cId.Trim().Length == 0)
             {
                 return;
             }
-            S3 = Functions.BXSW(this.B1, "FISUID");
-            if (S3.Length < 30)
+            cUid = Functions.BXSW(this.B1, "FISUID");
+            if (cUid.Length < 30)
             {
-                S3 = Functions.BXSW(this.B1, "IDTRANSAC");
-                S4 = S3.Replace("'", "''");
-                this.B2.ItemsSource = Functions.gSQL.MSQ("SELECT NAZOV,MNOZ,PREDAJ,DAKO,MJ FROM ZUCT" + S1 + " WHERE IDTRANSAC='" + S4 + "'").DefaultView;
-                O1 = Functions.gSQL.MSD("SELECT SUM(MNOZ*PREDAJ) FROM ZUCT" + S1 + " WHERE IDTRANSAC='" + S4 + "'");
-                this.SUM1.Text = O1.Rows[0][0].ToString().Trim();
-                this.B21.ItemsSource = Functions.gSQL.MSQ("SELECT NAZOV,MNOZ,PREDAJ,DAKO,MJ FROM ZOPR" + S1 + " WHERE IDTRANSAC='" + S4 + "'").DefaultView;
-                O1 = Functions.gSQL.MSD("SELECT SUM(MNOZ*PREDAJ) FROM ZOPR" + S1 + " WHERE IDTRANSAC='" + S4 + "'");
-                this.SUM2.Text = O1.Rows[0][0].ToString().Trim();
+                cUid = Functions.BXSW(this.B1, "IDTRANSAC");
+                cUidSql = cUid.Replace("'", "''");
+                this.B2.ItemsSource = Functions.gSQL.MSQ("SELECT NAZOV,MNOZ,PREDAJ,DAKO,MJ FROM ZUCT" + cRok + " WHERE IDTRANSAC='" + cUidSql + "'").DefaultView;
+                oSum = Functions.gSQL.MSD("SELECT SUM(MNOZ*PREDAJ) FROM ZUCT" + cRok + " WHERE IDTRANSAC='" + cUidSql + "'");
+                this.SUM1.Text = oSum.Rows[0][0].ToString().Trim();
+                this.B21.ItemsSource = Functions.gSQL.MSQ("SELECT NAZOV,MNOZ,PREDAJ,DAKO,MJ FROM ZOPR" + cRok + " WHERE IDTRANSAC='" + cUidSql + "'").DefaultView;
+                oSum = Functions.gSQL.MSD("SELECT SUM(MNOZ*PREDAJ) FROM ZOPR" + cRok + " WHERE IDTRANSAC='" + cUidSql + "'");
+                this.SUM2.Text = oSum.Rows[0][0].ToString().Trim();
             }
             else
             {
-                S4 = S3.Replace("'", "''");
-                this.B2.ItemsSource = Functions.gSQL.MSQ("SELECT NAZOV,MNOZ,PREDAJ,DAKO,MJ FROM ZUCT" + S1 + " WHERE FISUID='" + S4 + "'").DefaultView;
-                O1 = Functions.gSQL.MSD("SELECT SUM(MNOZ*PREDAJ) FROM ZUCT" + S1 + " WHERE FISUID='" + S4 + "'");
-                this.SUM1.Text = O1.Rows[0][0].ToString().Trim();
-                this.B21.ItemsSource = Functions.gSQL.MSQ("SELECT NAZOV,MNOZ,PREDAJ,DAKO,MJ FROM ZOPR" + S1 + " WHERE FISUID='" + S4 + "'").DefaultView;
-                O1 = Functions.gSQL.MSD("SELECT SUM(MNOZ*PREDAJ) FROM ZOPR" + S1 + " WHERE FISUID='" + S4 + "'");
-                this.SUM2.Text = O1.Rows[0][0].ToString().Trim();
+                cUidSql = cUid.Replace("'", "''");
+                this.B2.ItemsSource = Functions.gSQL.MSQ("SELECT NAZOV,MNOZ,PREDAJ,DAKO,MJ FROM ZUCT" + cRok + " WHERE FISUID='" + cUidSql + "'").DefaultView;
+                oSum = Functions.gSQL.MSD("SELECT SUM(MNOZ*PREDAJ) FROM ZUCT" + cRok + " WHERE FISUID='" + cUidSql + "'");
+                this.SUM1.Text = oSum.Rows[0][0].ToString().Trim();
+                this.B21.ItemsSource = Functions.gSQL.MSQ("SELECT NAZOV,MNOZ,PREDAJ,DAKO,MJ FROM ZOPR" + cRok + " WHERE FISUID='" + cUidSql + "'").DefaultView;
+                oSum = Functions.gSQL.MSD("SELECT SUM(MNOZ*PREDAJ) FROM ZOPR" + cRok + " WHERE FISUID='" + cUidSql + "'");
+                this.SUM2.Text = oSum.Rows[0][0].ToString().Trim();
             }
-            this.CUID.Text = S3;
+            this.CUID.Text = cUid;
         }
 
         private void PBST_Click(object sender, RoutedEventArgs e)
@@ -120,13 +117,13 @@ namespace eKasaPrhl
 
         private void B1_AutoGeneratingColumn(object sender, DataGridAutoGeneratingColumnEventArgs e)
         {
-            DataGridTextColumn DRow = new DataGridTextColumn();
+            DataGridTextColumn oCol;
             if (e.PropertyType == typeof(DateTime))
             {
-                DRow = (DataGridTextColumn)e.Column;
-                if (DRow != null)
+                oCol = (DataGridTextColumn)e.Column;
+                if (oCol != null)
                 {
-                    DRow.Binding.StringFormat = "{0:dd/MM/yyyy}";
+                    oCol.Binding.StringFormat = "{0:dd/MM/yyyy}";
                 }
             }
         }
