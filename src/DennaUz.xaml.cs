@@ -32,7 +32,7 @@ namespace eKasaPrhl
 
         private string GetWhere()
         {
-            string re = "";
+            string cSel = "";
             // Whole days between the pickers choose the filter: 0 for a single business day, 1 for
             // two days, anything else (including a negative span) takes the last branch.
             double pd = (D2.SelectedDate.Value - D1.SelectedDate.Value).TotalDays;
@@ -55,21 +55,21 @@ namespace eKasaPrhl
                 // SPOLU is the line total (quantity times price). ZLAVA is the per-unit difference
                 // from the list price, not multiplied by quantity. PPREDAJ 2.50, PREDAJ 2.00, MNOZ
                 // 3 gives SPOLU 6.00 and ZLAVA 0.50.
-                re = "SELECT DATUCT,CASUCT,TOSK,KOD,NAZOV,PREDAJ,MNOZ,PPREDAJ,MNOZ*PREDAJ AS SPOLU, PPREDAJ - PREDAJ AS ZLAVA, OSUCET,SPUHR FROM ZOPR" + ros + " WHERE ( DATUCT=DateValue('" + dp1 + "') AND CASUCT>='06:00:00' )   OR ( DATUCT=DateValue('" + d2c + "') AND CASUCT<'06:00:00') ";
+                cSel = "SELECT DATUCT,CASUCT,TOSK,KOD,NAZOV,PREDAJ,MNOZ,PPREDAJ,MNOZ*PREDAJ AS SPOLU, PPREDAJ - PREDAJ AS ZLAVA, OSUCET,SPUHR FROM ZOPR" + ros + " WHERE ( DATUCT=DateValue('" + dp1 + "') AND CASUCT>='06:00:00' )   OR ( DATUCT=DateValue('" + d2c + "') AND CASUCT<'06:00:00') ";
             }
             else if (pd == 1.0)
             {
                 // For a two-day span, D2 is taken whole, as it lies between the start and the
                 // next-day tail.
-                re = "SELECT DATUCT,CASUCT,TOSK,KOD,NAZOV,PREDAJ,MNOZ,PPREDAJ,MNOZ*PREDAJ AS SPOLU, PPREDAJ - PREDAJ AS ZLAVA, OSUCET,SPUHR FROM ZOPR" + ros + " WHERE ( DATUCT=DateValue('" + dp1 + "') AND CASUCT>='06:00:00' )   OR ( DATUCT=DateValue('" + d2c + "') AND CASUCT<'06:00:00')  OR ( DATUCT=DateValue('" + ddo + "') ) ";
+                cSel = "SELECT DATUCT,CASUCT,TOSK,KOD,NAZOV,PREDAJ,MNOZ,PPREDAJ,MNOZ*PREDAJ AS SPOLU, PPREDAJ - PREDAJ AS ZLAVA, OSUCET,SPUHR FROM ZOPR" + ros + " WHERE ( DATUCT=DateValue('" + dp1 + "') AND CASUCT>='06:00:00' )   OR ( DATUCT=DateValue('" + d2c + "') AND CASUCT<'06:00:00')  OR ( DATUCT=DateValue('" + ddo + "') ) ";
             }
             else
             {
                 // Whole days strictly after D1 and before D2+1, so D1+1 through D2, plus the two
                 // partial edges.
-                re = "SELECT DATUCT,CASUCT,TOSK,KOD,NAZOV,PREDAJ,MNOZ,PPREDAJ,MNOZ*PREDAJ AS SPOLU, PPREDAJ - PREDAJ AS ZLAVA, OSUCET,SPUHR FROM ZOPR" + ros + " WHERE ( DATUCT=DateValue('" + dp1 + "') AND CASUCT>='06:00:00' )  OR ( DATUCT=DateValue('" + d2c + "') AND CASUCT<'06:00:00')  OR ( DATUCT>DateValue('" + dp1 + "') AND DATUCT<DateValue('" + d2c + "') ) ";
+                cSel = "SELECT DATUCT,CASUCT,TOSK,KOD,NAZOV,PREDAJ,MNOZ,PPREDAJ,MNOZ*PREDAJ AS SPOLU, PPREDAJ - PREDAJ AS ZLAVA, OSUCET,SPUHR FROM ZOPR" + ros + " WHERE ( DATUCT=DateValue('" + dp1 + "') AND CASUCT>='06:00:00' )  OR ( DATUCT=DateValue('" + d2c + "') AND CASUCT<'06:00:00')  OR ( DATUCT>DateValue('" + dp1 + "') AND DATUCT<DateValue('" + d2c + "') ) ";
             }
-            return re;
+            return cSel;
         }
 
         private void PBOK_Click(object sender, RoutedEventArgs e)
@@ -78,8 +78,8 @@ namespace eKasaPrhl
             {
                 return;
             }
-            DataTable Tb;
-            string qwe = GetWhere();
+            DataTable oDt;
+            string cSel = GetWhere();
             decimal vstor = 0;
             List<Denprhl> Zoz;
             decimal suma = 0;
@@ -89,7 +89,7 @@ namespace eKasaPrhl
             decimal sum_zla = 0;
             decimal zl_pol = 0;
             string suhr;
-            string REpolo = "";
+            string cText = "";
             string lin = "-------------------------------------";
             string rok;
 
@@ -106,29 +106,29 @@ namespace eKasaPrhl
             // The group setup is optional; without it, no group lines follow the item totals.
             if (Functions.gSQL.IsTable("PRHLSETUP"))
             {
-                Tb = Functions.gSQL.MSD("SELECT * FROM PRHLSETUP");
-                if (Tb.Rows.Count > 0)
+                oDt = Functions.gSQL.MSD("SELECT * FROM PRHLSETUP");
+                if (oDt.Rows.Count > 0)
                 {
-                    foreach (DataRow pp in Tb.Rows)
+                    foreach (DataRow oRow in oDt.Rows)
                     {
-                        Zoz.Add(new Denprhl(pp["NAZOV"].ToString().Trim(), pp["TLTOSK"].ToString().Trim(), ""));
+                        Zoz.Add(new Denprhl(oRow["NAZOV"].ToString().Trim(), oRow["TLTOSK"].ToString().Trim(), ""));
                     }
                 }
             }
-            Tb = Functions.gSQL.MSD(qwe + " ORDER BY TOSK,KOD");
-            if (Tb.Rows.Count == 0)
+            oDt = Functions.gSQL.MSD(cSel + " ORDER BY TOSK,KOD");
+            if (oDt.Rows.Count == 0)
             {
                 MessageBox.Show("Zadane obdobie neobsahuje udaje.");
                 return;
             }
-            REpolo = "OD: " + Functions.DTOCW(D1.SelectedDate.Value) + "  (od 06:00 ) " + Environment.NewLine + "DO: " + Functions.DTOCW(D2.SelectedDate.Value) + "  (do 05:59 dalsi den)" + Environment.NewLine + lin + Environment.NewLine;
+            cText = "OD: " + Functions.DTOCW(D1.SelectedDate.Value) + "  (od 06:00 ) " + Environment.NewLine + "DO: " + Functions.DTOCW(D2.SelectedDate.Value) + "  (do 05:59 dalsi den)" + Environment.NewLine + lin + Environment.NewLine;
             // The account totals are computed before the loop, so the "*" toggle state at the
             // moment OK is pressed decides them.
-            REpolo += SumUCty() + lin + Environment.NewLine;
-            PB1.Maximum = Tb.Rows.Count;
+            cText += SumUCty() + lin + Environment.NewLine;
+            PB1.Maximum = oDt.Rows.Count;
             PB1.Value = 0;
             POP.Content = "";
-            foreach (DataRow row in Tb.Rows)
+            foreach (DataRow row in oDt.Rows)
             {
                 suma += Convert.ToDecimal(row["SPOLU"]);
                 suhr = row["SPUHR"].ToString().Trim();
@@ -157,32 +157,32 @@ namespace eKasaPrhl
                 }
                 // Groups from PRHLSETUP count a row whose TOSK is one of the codes of their TLTOSK
                 // list; an empty TOSK is never counted.
-                foreach (Denprhl pry in Zoz)
+                foreach (Denprhl oSkup in Zoz)
                 {
-                    if (Functions.KodVZozname(pry.VTOSK, row["TOSK"].ToString()))
+                    if (Functions.KodVZozname(oSkup.VTOSK, row["TOSK"].ToString()))
                     {
-                        pry.SUMA = pry.SUMA + Convert.ToDecimal(row["SPOLU"]);
+                        oSkup.SUMA = oSkup.SUMA + Convert.ToDecimal(row["SPOLU"]);
                     }
                 }
                 PB1.Value = PB1.Value + 1;
                 // Lets the progress bar repaint while the rows are summed on the UI thread.
                 Functions.DoEvents();
             }
-            REpolo = REpolo + "Suma podla poloziek:" + Environment.NewLine + "CELKOM      " + suma.ToString("F2") + Environment.NewLine + "Hotovost    " + sum_hot.ToString("F2") + Environment.NewLine + "Kredit      " + sum_kre.ToString("F2") + Environment.NewLine + "Ine         " + sum_inc.ToString("F2") + Environment.NewLine + "Zlavy       " + sum_zla.ToString("F2") + Environment.NewLine + "Storna      " + vstor.ToString("F2") + Environment.NewLine + lin + Environment.NewLine;
-            foreach (Denprhl pry in Zoz)
+            cText = cText + "Suma podla poloziek:" + Environment.NewLine + "CELKOM      " + suma.ToString("F2") + Environment.NewLine + "Hotovost    " + sum_hot.ToString("F2") + Environment.NewLine + "Kredit      " + sum_kre.ToString("F2") + Environment.NewLine + "Ine         " + sum_inc.ToString("F2") + Environment.NewLine + "Zlavy       " + sum_zla.ToString("F2") + Environment.NewLine + "Storna      " + vstor.ToString("F2") + Environment.NewLine + lin + Environment.NewLine;
+            foreach (Denprhl oSkup in Zoz)
             {
-                REpolo = REpolo + pry.NAZOV.PadRight(10) + "  " + pry.SUMA.ToString("F2") + Environment.NewLine;
+                cText = cText + oSkup.NAZOV.PadRight(10) + "  " + oSkup.SUMA.ToString("F2") + Environment.NewLine;
             }
-            RE.Text = REpolo;
+            RE.Text = cText;
             Functions.DoEvents();
         }
 
         private void PBTl_Click(object sender, RoutedEventArgs e)
         {
-            string pcu;
-            pcu = Functions.oIni.GetString("MAIN", "PUCET", "");
+            string cPucet;
+            cPucet = Functions.oIni.GetString("MAIN", "PUCET", "");
             // A printer target shorter than four characters counts as not configured.
-            if (pcu.Trim().Length < 4)
+            if (cPucet.Trim().Length < 4)
             {
                 MessageBox.Show("Nie je nastavena tlac");
                 return;
@@ -190,25 +190,25 @@ namespace eKasaPrhl
             // The text is written to a file and then copied byte for byte to the PUCET target. The
             // trailing blank lines come after the summary text.
             File.WriteAllText(Functions.gWD + "DENPRHL.TXT", RE.Text.Trim() + Environment.NewLine + Environment.NewLine + Environment.NewLine + Environment.NewLine);
-            File.Copy(Functions.gWD + "DENPRHL.TXT", pcu);
+            File.Copy(Functions.gWD + "DENPRHL.TXT", cPucet);
             // STRIH.TXT is sent only if present, and always after the summary.
             if (File.Exists(Functions.gWD + "STRIH.TXT"))
             {
-                File.Copy(Functions.gWD + "STRIH.TXT", pcu);
+                File.Copy(Functions.gWD + "STRIH.TXT", cPucet);
             }
         }
 
         private string SumUCty()
         {
-            string zz = "";
+            string cRet = "";
             double pd = (D2.SelectedDate.Value - D1.SelectedDate.Value).TotalDays;
             string dp1 = Functions.DTOCW(D1.SelectedDate.Value);
             string ddo = Functions.DTOCW(D2.SelectedDate.Value);
             DateTime d2 = DateTime.Today;
             string d2c = "";
             string ros = D1.SelectedDate.Value.Year.ToString().Trim();
-            string qqv = "";
-            string cc;
+            string cSel = "";
+            string cWhere;
             DataTable pp;
             decimal Sum1 = 0;
             decimal Sum2 = 0;
@@ -218,19 +218,19 @@ namespace eKasaPrhl
             d2c = Functions.DTOCW(d2);
             if (pd == 0.0)
             {
-                cc = " ( DATUM=DateValue('" + dp1 + "') AND CAS>='06:00:00' )   OR ( DATUM=DateValue('" + d2c + "') AND CAS<'06:00:00') ";
+                cWhere = " ( DATUM=DateValue('" + dp1 + "') AND CAS>='06:00:00' )   OR ( DATUM=DateValue('" + d2c + "') AND CAS<'06:00:00') ";
             }
             else if (pd == 1.0)
             {
-                cc = " ( DATUM=DateValue('" + dp1 + "') AND CAS>='06:00:00' )   OR ( DATUM=DateValue('" + d2c + "') AND CAS<'06:00:00')  OR ( DATUM=DateValue('" + ddo + "') ) ";
+                cWhere = " ( DATUM=DateValue('" + dp1 + "') AND CAS>='06:00:00' )   OR ( DATUM=DateValue('" + d2c + "') AND CAS<'06:00:00')  OR ( DATUM=DateValue('" + ddo + "') ) ";
             }
             else
             {
-                cc = " ( DATUM=DateValue('" + dp1 + "') AND CAS>='06:00:00' )  OR ( DATUM=DateValue('" + d2c + "') AND CAS<'06:00:00')  OR ( DATUM>DateValue('" + dp1 + "') AND DATUM<DateValue('" + d2c + "') ) ";
+                cWhere = " ( DATUM=DateValue('" + dp1 + "') AND CAS>='06:00:00' )  OR ( DATUM=DateValue('" + d2c + "') AND CAS<'06:00:00')  OR ( DATUM>DateValue('" + dp1 + "') AND DATUM<DateValue('" + d2c + "') ) ";
             }
             Sum1 = 0;
-            qqv = "SELECT SUM(SUMA) FROM UCTY" + ros + " WHERE " + cc;
-            pp = Functions.gSQL.MSD(qqv);
+            cSel = "SELECT SUM(SUMA) FROM UCTY" + ros + " WHERE " + cWhere;
+            pp = Functions.gSQL.MSD(cSel);
             // SUM over no matching rows returns one NULL row, which prints as an empty string, so
             // it is shown as 0.
             if (pp.Rows.Count > 0)
@@ -252,13 +252,13 @@ namespace eKasaPrhl
             // With "*" set on the NDD label, the cash line also includes payment type X.
             if (NDD.Content.ToString().Trim() == "*")
             {
-                qqv = "SELECT SUM(SUMA) FROM UCTY" + ros + " WHERE  (" + cc + " ) AND ( SPUHR='H' OR SPUHR='X') ";
+                cSel = "SELECT SUM(SUMA) FROM UCTY" + ros + " WHERE  (" + cWhere + " ) AND ( SPUHR='H' OR SPUHR='X') ";
             }
             else
             {
-                qqv = "SELECT SUM(SUMA) FROM UCTY" + ros + " WHERE  (" + cc + " ) AND SPUHR='H'";
+                cSel = "SELECT SUM(SUMA) FROM UCTY" + ros + " WHERE  (" + cWhere + " ) AND SPUHR='H'";
             }
-            pp = Functions.gSQL.MSD(qqv);
+            pp = Functions.gSQL.MSD(cSel);
             if (pp.Rows.Count > 0)
             {
                 if (pp.Rows[0][0].ToString() != string.Empty)
@@ -275,8 +275,8 @@ namespace eKasaPrhl
                 Sum2 = 0;
             }
             Sum3 = 0;
-            qqv = "SELECT SUM(SUMA) FROM UCTY" + ros + " WHERE (" + cc + ") AND SPUHR='K'";
-            pp = Functions.gSQL.MSD(qqv);
+            cSel = "SELECT SUM(SUMA) FROM UCTY" + ros + " WHERE (" + cWhere + ") AND SPUHR='K'";
+            pp = Functions.gSQL.MSD(cSel);
             if (pp.Rows.Count > 0)
             {
                 if (pp.Rows[0][0].ToString() != string.Empty)
@@ -293,8 +293,8 @@ namespace eKasaPrhl
                 Sum3 = 0;
             }
             Sum4 = 0;
-            qqv = "SELECT SUM(SUMA) FROM UCTY" + ros + " WHERE (" + cc + ")  AND SPUHR='S'";
-            pp = Functions.gSQL.MSD(qqv);
+            cSel = "SELECT SUM(SUMA) FROM UCTY" + ros + " WHERE (" + cWhere + ")  AND SPUHR='S'";
+            pp = Functions.gSQL.MSD(cSel);
             if (pp.Rows.Count > 0)
             {
                 if (pp.Rows[0][0].ToString() != string.Empty)
@@ -310,8 +310,8 @@ namespace eKasaPrhl
             {
                 Sum4 = 0;
             }
-            zz = zz + "Suma podla zoznamu uctov:" + Environment.NewLine + "CELKOM      " + Sum1.ToString("F2") + Environment.NewLine + "Hotovost    " + Sum2.ToString("F2") + Environment.NewLine + "Kredit      " + Sum3.ToString("F2") + Environment.NewLine + "Storna      " + Sum4.ToString("F2") + Environment.NewLine + Environment.NewLine;
-            return zz;
+            cRet = cRet + "Suma podla zoznamu uctov:" + Environment.NewLine + "CELKOM      " + Sum1.ToString("F2") + Environment.NewLine + "Hotovost    " + Sum2.ToString("F2") + Environment.NewLine + "Kredit      " + Sum3.ToString("F2") + Environment.NewLine + "Storna      " + Sum4.ToString("F2") + Environment.NewLine + Environment.NewLine;
+            return cRet;
         }
 
         private void NDD_MouseDown(object sender, MouseButtonEventArgs e)
@@ -331,7 +331,7 @@ namespace eKasaPrhl
         private void PBTl1_Click(object sender, RoutedEventArgs e)
         {
             string cc;
-            string RE = "";
+            string cText = "";
             string cr = Environment.NewLine;
             string lin = "-------------------------------------";
             cc = Functions.oIni.GetString("MAIN", "PUCET", "");
@@ -340,16 +340,16 @@ namespace eKasaPrhl
                 MessageBox.Show("Nie je nastavena tlac");
                 return;
             }
-            RE = RE + "Denny prehlad" + cr + cr;
-            RE = RE + "Za den:    " + Functions.DTOCW(D1.SelectedDate.Value) + cr + cr;
-            RE = RE + "Vytlaceny: " + Functions.DTOCW(System.DateTime.Today) + "   " + Functions.Time() + cr + lin + cr + cr;
+            cText = cText + "Denny prehlad" + cr + cr;
+            cText = cText + "Za den:    " + Functions.DTOCW(D1.SelectedDate.Value) + cr + cr;
+            cText = cText + "Vytlaceny: " + Functions.DTOCW(System.DateTime.Today) + "   " + Functions.Time() + cr + lin + cr + cr;
             // Prints the contents of the U* boxes as they stand, right-aligned to 12 characters.
-            RE = RE + "Celkom   " + UCELKOM.Text.Trim().PadLeft(12) + cr + cr;
-            RE = RE + "Hotovost " + UHOT.Text.Trim().PadLeft(12) + cr + cr;
-            RE = RE + "Kartou   " + UKAR.Text.Trim().PadLeft(12) + cr + cr;
-            RE = RE + "Storna   " + USTO.Text.Trim().PadLeft(12) + cr + cr;
-            RE = RE + lin + cr + cr + cr + cr + cr;
-            File.WriteAllText(Functions.WorkDir() + "DENNAUZ.TXT", RE);
+            cText = cText + "Celkom   " + UCELKOM.Text.Trim().PadLeft(12) + cr + cr;
+            cText = cText + "Hotovost " + UHOT.Text.Trim().PadLeft(12) + cr + cr;
+            cText = cText + "Kartou   " + UKAR.Text.Trim().PadLeft(12) + cr + cr;
+            cText = cText + "Storna   " + USTO.Text.Trim().PadLeft(12) + cr + cr;
+            cText = cText + lin + cr + cr + cr + cr + cr;
+            File.WriteAllText(Functions.WorkDir() + "DENNAUZ.TXT", cText);
             // The files go to the target one after another, so this order sets what the printer
             // receives first.
             File.Copy(Functions.gWD + "NORMAL.TXT", cc);
