@@ -42,8 +42,8 @@ namespace eKasaPrhl
             string cName = FileName.Text.Trim();
             if (File.Exists(cName))
             {
-                // Reads the workbook through OleDBExcel with argument 2; the layout of columns
-                // that VypocetDP expects depends on it.
+                // OleDBExcel reads the sheet "Položky dokladu" whatever its second argument; the
+                // layout of columns that VypocetDP expects depends on that sheet.
                 oDt = Functions.OleDBExcel(cName,2);
                 B1.ItemsSource = oDt.DefaultView;
 
@@ -78,7 +78,7 @@ namespace eKasaPrhl
 
 
             string cPolozka;
-            decimal nCelkomPDH;
+            decimal nCelkomMnoz;
             decimal nDanova;
 
 
@@ -120,7 +120,7 @@ namespace eKasaPrhl
             // Grouping is by consecutive runs, not by distinct name. A, A, B, A gives three sum
             // rows: A, B, A.
             nCelkomPD = 0;
-            nCelkomPDH = 0;
+            nCelkomMnoz = 0;
             // With no detail row kept, the grid shows the empty sum table.
             if (detail.Rows.Count == 0)
             {
@@ -136,7 +136,7 @@ namespace eKasaPrhl
                 if (xR["NAZOV"].ToString().Trim() == cPolozka)
                 {
                     nCelkomPD += Convert.ToDecimal(xR["PREDAJ"]);
-                    nCelkomPDH += Convert.ToDecimal(xR["MNOZ"]);
+                    nCelkomMnoz += Convert.ToDecimal(xR["MNOZ"]);
                 }
                 else
                 {
@@ -144,7 +144,7 @@ namespace eKasaPrhl
                     // current row.
                     wRow = sum.NewRow();
                     wRow["NAZOV"] = cPolozka;
-                    wRow["MNOZ"] = nCelkomPDH;
+                    wRow["MNOZ"] = nCelkomMnoz;
                     wRow["PREDAJ"] = nCelkomPD;
                     wRow["DAKO"] = nDanova;
                     sum.Rows.Add(wRow);
@@ -152,7 +152,7 @@ namespace eKasaPrhl
 
                     cPolozka = xR["NAZOV"].ToString().Trim();
                     nCelkomPD = Convert.ToDecimal(xR["PREDAJ"]);
-                    nCelkomPDH = Convert.ToDecimal(xR["MNOZ"]);
+                    nCelkomMnoz = Convert.ToDecimal(xR["MNOZ"]);
                     nDanova = Convert.ToDecimal(xR["DAKO"]);
 
 
@@ -166,7 +166,7 @@ namespace eKasaPrhl
             // The last group is never closed inside the loop, so it is added here.
             wRow = sum.NewRow();
             wRow["NAZOV"] = cPolozka;
-            wRow["MNOZ"] = nCelkomPDH;
+            wRow["MNOZ"] = nCelkomMnoz;
             wRow["PREDAJ"] = nCelkomPD;
             wRow["DAKO"] = nDanova;
             sum.Rows.Add(wRow);
