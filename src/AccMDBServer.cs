@@ -295,7 +295,6 @@ namespace eKasaPrhl
             // The fourth restriction is the table type; "TABLE" leaves out system tables and
             // views.
             object[] Restrictions = { null, null, null, "TABLE" };
-            SchemaTable = new DataTable();
             SchemaTable = oConn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, Restrictions);
 
             oConn.Close();

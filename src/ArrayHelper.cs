@@ -9,6 +9,6 @@ namespace eKasaPrhl
 		/// </summary>
 		public static int FirstIndex(this Array aArray) => 1;
 
-		public static int LastIndex(this Array aArray) => (aArray.Length - 1 + 1);
+		public static int LastIndex(this Array aArray) => aArray.Length;
 	}
 }

@@ -535,7 +535,7 @@ public static class Functions
         oDt.Rows.Add(oRow1);
     }
 
-    public static void ZalPRedaj(string cNaz)
+    public static void ZalPredaj(string cNaz)
     {
         Functions.gSQL.ZalTab(cNaz, StructPredaj(),true);
     }
@@ -577,12 +577,11 @@ public static class Functions
     }
 
 
-    public static DataTable CreateDataTable(int nColumnCOunt)
+    public static DataTable CreateDataTable(int nColumnCount)
     {
         DataTable dtExc = new DataTable("ExcelData");
-        int nCnt = 0;
-        nCnt = 1;
-        while (nCnt <= nColumnCOunt)
+        int nCnt = 1;
+        while (nCnt <= nColumnCount)
         {
             dtExc.Columns.Add(new DataColumn("COLUMN" + StrZero(nCnt, 3), typeof(string)));
             nCnt++;
@@ -655,7 +654,6 @@ public static class Functions
     {
         int nCnt = 1;
         string cRetval = "";
-        nCnt = 1;
         while (nCnt <= nPoc)
         {
             cRetval = cRetval + cZnak;
@@ -735,7 +733,7 @@ public static class Functions
         if (cVal.Trim().Length <= nDl)
         {
             nSpc = nDl - cVal.Trim().Length;
-            nSpcL = Convert.ToInt16((nSpc / 2).ToString());
+            nSpcL = nSpc / 2;
             nCnt = 1;
             while (nCnt <= nSpcL)
             {
@@ -755,12 +753,12 @@ public static class Functions
 
     public static string Pad(string xText, int nLength)
     {
-        return xText.PadRight(nLength, Convert.ToChar(" "));
+        return xText.PadRight(nLength, ' ');
     }
     public static string StrZero(int nNum, int nLength)
     {
         string cRetVal = nNum.ToString().Trim();
-        return cRetVal.PadLeft(nLength, Convert.ToChar("0"));
+        return cRetVal.PadLeft(nLength, '0');
     }
     public static void MemoWritSr(string cPath, string cContent)
     {
@@ -790,7 +788,6 @@ public static class Functions
     {
         int nCnt, nDl;
         string cRetVal = "";
-        cRetVal = "";
         nDl = cVal.Length;
         nCnt = 0;
         while (nCnt <= nDl - 1)
@@ -896,7 +893,7 @@ public static class Functions
     }
     public static string MTime()
     {
-        string cRet = DateTime.Now.ToString("HH:mm:ss tt"); ;
+        string cRet = DateTime.Now.ToString("HH:mm:ss tt");
         return cRet;
     }
     public static string CHR(int nVal)

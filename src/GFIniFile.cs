@@ -126,8 +126,7 @@ namespace eKasaPrhl
 		   } 
 		else if (aN.Rows.Count == 1) 
 		   {
-                       	// Column 3 is OBSAH.
-                       	cReturn = aDataRow[0][3].ToString();
+                       	cReturn = aDataRow[0]["OBSAH"].ToString();
 		   } 
 		else 
 		   {
@@ -193,7 +192,7 @@ public	void WriteString(string cSekcia, string cNazov,	string cHodnota)
 		      // Zapis riadok podla jeho poradia
 		      if ( nR >= 0 ) 
 		         {
-		         aIni.Rows[nR][3] = cHodnota;
+		         aIni.Rows[nR]["OBSAH"] = cHodnota;
 		         aIni.AcceptChanges();
 
 		      // Zaznam riadkov zo zmenenej tabulky aIni
@@ -257,9 +256,6 @@ public	void WriteString(string cSekcia, string cNazov,	string cHodnota)
 
 		return nReturn;
 		        }
-        public static void foo() { }
-
-        public void bar() { }
 
 	}
 }

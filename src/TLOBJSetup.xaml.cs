@@ -1,4 +1,3 @@
-// TLOBJSetup.xaml.cs
 using System;
 using System.Data;
 using System.Windows;
@@ -100,7 +99,6 @@ namespace eKasaPrhl
             string[] aVtsk;
             string cKST;
             string cKS;
-            string cTab = "";
 
             if (ID.Text.Trim().Length == 0)
             {
@@ -113,7 +111,7 @@ namespace eKasaPrhl
             }
 
             cVtsk = VTSK.Text.Trim();
-            aVtsk = cVtsk.Split(Convert.ToChar(","));
+            aVtsk = cVtsk.Split(',');
 
             // cAdd is only set by the add and edit buttons, so OK without either of them falls
             // through to the edit branch and uses ID.Text.
@@ -135,7 +133,7 @@ namespace eKasaPrhl
             // Each comma-separated group code, trimmed, marks its TSK row with this entry's key.
             foreach (string cV in aVtsk)
             {
-                Functions.gSQL.MSQ("UPDATE TSK" + cTab + " SET POZ2='"+SqlText(cKS)+"' WHERE KOD='"+SqlText(cV.Trim())+"'");
+                Functions.gSQL.MSQ("UPDATE TSK SET POZ2='"+SqlText(cKS)+"' WHERE KOD='"+SqlText(cV.Trim())+"'");
             }
 
             Functions.oIni.WriteString("MAIN", "PUCET", TLPORT.Text.Trim());
@@ -197,8 +195,7 @@ namespace eKasaPrhl
 
         private DataTable StructTlDT()
         {
-            DataTable oDt = Functions.StructDT();
-            return oDt;
+            return Functions.StructDT();
         }
 
         private static string SqlText(string cVal)

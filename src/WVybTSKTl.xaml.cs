@@ -1,4 +1,3 @@
-// WVybTSKTl.xaml.cs
 using System;
 using System.Data;
 using System.Windows;
@@ -33,10 +32,9 @@ namespace eKasaPrhl
 
             DataTable oDtZ;
             // gMessage is copied and then cleared so that closing without OK leaves it empty.
-            string cS = Functions.gMessage;
+            string cZoznam = Functions.gMessage;
             bool lV = false;
             DataRow oRow;
-            string cTab = "";
 
             Functions.gMessage = "";
 
@@ -45,7 +43,7 @@ namespace eKasaPrhl
             oDt.Columns.Add(new DataColumn("KOD", typeof(string)));
             oDt.Columns.Add(new DataColumn("NAZOV", typeof(string)));
 
-            oDtZ = Functions.gSQL.MSD("SELECT * FROM TSK"+cTab+" WHERE Len(TRIM(NAZOV))>0 ORDER BY KOD");
+            oDtZ = Functions.gSQL.MSD("SELECT * FROM TSK WHERE Len(TRIM(NAZOV))>0 ORDER BY KOD");
 
             foreach (DataRow rowZ in oDtZ.Rows)
             {
@@ -60,7 +58,7 @@ namespace eKasaPrhl
                 if (this.Title.Trim().Length>2)
                 {
                     // A code is found only as a whole entry of the passed comma-separated list.
-                    if (Functions.KodVZozname(cS, cKOD))
+                    if (Functions.KodVZozname(cZoznam, cKOD))
                     {
                         lV = true;
                     }
